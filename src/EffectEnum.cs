@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Values are explicit and run from 0 to 41 without gaps. An array indexed by this enum needs 42
+/// slots, and a new member should take 42 to keep that.
+/// </summary>
+public enum EffectEnum
+{
+    E_Bo = 0,
+    E_Firehit = 1,
+    E_Smoke = 2,
+    E_Blood = 3,
+    E_Firework = 4,
+    E_Thunder = 5,
+    E_Bam = 6,
+    E_lightball = 7,
+    E_lightballred = 8,
+    E_lightballblue = 9,
+    E_lightballpoint = 10,
+    E_GroundExplode = 11,
+    E_Pickitem = 12,
+    E_Burst = 13,
+    E_Relive = 14,
+    E_Bomb = 15,
+    E_Gun01 = 16,
+    E_Vortex = 17,
+    E_DarkMagic = 18,
+    E_SlowDown = 19,
+    E_Ice = 20,
+    E_IceGround = 21,
+    E_energyball = 22,
+    E_DarkHoleBig = 23,
+    E_WaterStorm = 24,
+    E_Ice2 = 25,
+    E_WaterSplash = 26,
+    E_Qipao = 27,
+    E_lightgreen = 28,
+    E_rolechange = 29,
+    E_shock = 30,
+    E_QipaoBall = 31,
+    E_fishboss01 = 32,
+    E_wood = 33,
+    E_Tanhao = 34,
+    E_QipaoBallBig = 35,
+    E_zhanji = 36,
+    E_Absorb = 37,
+    E_Shout = 38,
+    E_fireoff = 39,
+    E_CallShip = 40,
+    E_BigExplosion = 41,
+}

@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// Values are implicit in declaration order, not grouped by kind. monster_wolf00 is 24, boss_death
+/// is 42 and monster_cow03 is 43. Inserting a member renumbers every later one.
+/// </summary>
+public enum MonsterName
+{
+	boss_dragon01,
+    monster_dragon01,
+    monster_wolf01,
+    monster_wolf02,
+    monster_wolf03,
+    monster_wolf04,
+    monster_wolf05,
+    monster_mouse01,
+    monster_tiger01,
+    boss_airship01,
+    monster_fish01,
+    monster_crocodile01,
+    boss_fish01,
+    boss_cat01,
+    monster_tiger02,
+    monster_mouse02,
+    monster_lion01,
+    monster_bear01,
+    monster_wolf06,
+    monster_tiger03,
+    boss_joker01,
+    monster_crocodile02,
+    monster_wolf07,
+    monster_wolf08,
+    monster_wolf00,
+    monster_wolf09,
+    monster_wolf10,
+    monster_wolf11,
+    monster_wolf12,
+    monster_wolf13,
+    monster_wolf14,
+    monster_ship01,
+    monster_cow01,
+    monster_cow02,
+    monster_door01,
+    monster_ship02,
+    monster_ship03,
+    monster_goldenAgg01,
+    monster_robot01,
+    monster_wolf15,
+    monster_wolf16,
+    monster_ghost01,
+    boss_death,
+    monster_cow03,
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Screen edge a collision or boundary refers to.
+/// </summary>
+public enum WallType
+{
+    LEFT,
+    RIGHT,
+    UP,
+    DOWN,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Ways clouds drift across the scene.
+/// </summary>
+public enum eCloudFlowBehavior
+{
+    SwitchLeftRight,
+    FlowTheSameWay,
+}
