@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class AchievementUI : MonoBehaviour {
 	[HideInInspector]public MainMenu main;
-	public Achievement achieveInfo=null;
+	public Achievement achieveInfo;
 	public UILabel titleLabel;
 	public UILabel noteLabel;
 	public UILabel btnSateLabel;

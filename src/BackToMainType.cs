@@ -16,4 +16,5 @@ public enum BackToMainType
     HEROSHOP,           //英雄商店
     PLAYERSHIP,
     PETSHOP,            //宠物商店
+    normalgame = NONE,
 }

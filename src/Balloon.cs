@@ -47,13 +47,13 @@ public class Balloon : MonoBehaviour {
         highExplose=UnityEngine.Random.Range(0f,4f);
         if (skeletonAnim)
         {
-            skeletonAnim.state.Event += new AnimationState.EventDelegate(HandleEvent);
+            skeletonAnim.state.Event += new Spine.AnimationState.EventDelegate(HandleEvent);
         }
         // Registered in the static list; only the bow01 disappearance event removes it, so other
         // Destroy paths leave it listed.
         GameControl.balloons.Add(this);
     }
-    private void HandleEvent(AnimationState state, int trackIndex, Spine.Event e)
+    private void HandleEvent(Spine.AnimationState state, int trackIndex, Spine.Event e)
     {
         switch (e.Data.name)
         {

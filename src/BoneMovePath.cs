@@ -27,4 +27,7 @@ public enum MovePath
     STOPDONOTHING,
     JUMPWATER,
     EXPLOSIONSELF,
+    ARCHINE,
+    Null,
+    FALL_INSTANTLY,
 }

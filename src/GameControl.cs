@@ -1917,7 +1917,7 @@ public class GameControl : MonoBehaviour  {
 			// from the live list.
 			if(monsters[d].Initnum==monsterID){
 				this.killNumsID.Add(monsters[d].info.monsterID);
-				this.monsters.RemoveAt(d);
+				monsters.RemoveAt(d);
 				break;
 			}
 		}
@@ -1933,9 +1933,9 @@ public class GameControl : MonoBehaviour  {
 					for(int d1=0;d1<monsters.Count-1-d;d1++){
 						if(monsters[d1+1].path==MovePath.Move2||monsters[d].path==MovePath.ARRIVE){
 							if(monsters[d1+1].transform.position.y>monsters[d1].transform.position.y||monsters[d1].path!=MovePath.Move2){
-								MonsterFather mf=this.monsters[d1+1];
-								this.monsters[d1+1]=this.monsters[d1];
-								this.monsters[d1]=mf;
+								MonsterFather mf=monsters[d1+1];
+								monsters[d1+1]=monsters[d1];
+								monsters[d1]=mf;
 							}
 						}
 					}
@@ -1946,7 +1946,7 @@ public class GameControl : MonoBehaviour  {
 						break;
 					}
 					if(monsters[d].path==MovePath.Move2||monsters[d].path==MovePath.ARRIVE){
-						monstersNearest.Add(this.monsters[d]);
+						monstersNearest.Add(monsters[d]);
 					}
 				}
 				break;
@@ -1957,9 +1957,9 @@ public class GameControl : MonoBehaviour  {
 						if(monsters[d1+1].path==MovePath.Move2||monsters[d].path==MovePath.ARRIVE){
 							if(monsters[d1+1]&&monsters[d1]){
 								if(monsters[d1+1].transform.position.y<monsters[d1].transform.position.y||monsters[d1].path!=MovePath.Move2){
-									MonsterFather mf=this.monsters[d1+1];
-									this.monsters[d1+1]=this.monsters[d1];
-									this.monsters[d1]=mf;
+									MonsterFather mf=monsters[d1+1];
+									monsters[d1+1]=monsters[d1];
+									monsters[d1]=mf;
 								}
 							}
 							
@@ -1968,7 +1968,7 @@ public class GameControl : MonoBehaviour  {
 				}
 				for(int d=0;d<monsters.Count;d++){
 					if(monsters[d].path==MovePath.Move2||monsters[d].path==MovePath.ARRIVE){
-						monstersNearest.Add(this.monsters[d]);
+						monstersNearest.Add(monsters[d]);
 					}
 				}
 				break;
@@ -1979,7 +1979,7 @@ public class GameControl : MonoBehaviour  {
 
 	//判断怪物是否在屏幕内
 	private bool monsterinarea(){
-		foreach(MonsterFather mf in this.monsters){
+		foreach(MonsterFather mf in monsters){
 			if(mf.path==MovePath.Move2){
 				return true;
 			}

@@ -11,4 +11,8 @@ public enum GameMode
     LOCALFLGHT,         //双人对战
     AIFLGHT,            //人机对战
     TRY,                //体验模式
+    LEVEL = NORMAL,
+    NormalMode = NORMAL,
+    STORY = NORMAL,
+    RUN = NORMAL,
 }

@@ -24,4 +24,9 @@ public enum GameProduce
     /// 游戏结束
     /// </summary>
     OVER,
+    AUTOMOVE,
+
+    WAITING = WAITTOSTART,
+    PREPARE = WAITTOSTART,
+    GAMEOVER = OVER,
 }

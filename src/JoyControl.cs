@@ -8,4 +8,5 @@ public enum JoyControl
 	P1 = 0,
 	P2,
 	NONE,
+	main = P1,
 }

@@ -123,7 +123,7 @@ public class MissionUI : MonoBehaviour
             canTakeReward = false;
             haveTakeReward = true;
             btnSateLabel.text = "已领取";
-            progressSlider.SetValue(1);
+            progressSlider.SetValue(1, 0f);
         }
         else
         {
@@ -133,7 +133,7 @@ public class MissionUI : MonoBehaviour
             float progress = (float)record / (float)achieveInfo.targetcount;
 
             haveTakeReward = false;
-            progressSlider.SetValue(progress);
+            progressSlider.SetValue(progress, 0f);
             if (record < achieveInfo.targetcount)
             {
 
@@ -164,7 +164,7 @@ public class MissionUI : MonoBehaviour
                 canTakeReward = true;
                 haveTakeReward = false;
                 btnSateLabel.text = "领取";
-                progressSlider.SetValue(1);
+                progressSlider.SetValue(1, 0f);
             }
         }
     }

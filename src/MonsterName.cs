@@ -50,4 +50,7 @@ public enum MonsterName
     monster_ghost01,
     boss_death,
     monster_cow03,
+    boss_jing,
+    monster_dragon02,
+    boss_kitty01,
 }

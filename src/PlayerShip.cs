@@ -50,7 +50,7 @@ public class PlayerShip : MonoBehaviour
         string[] lines = Global.savedata.account.shiplevel.Split(',');
         if (lines.Length >= 4)
         {
-            maxhp = hp = Global.foodielocation.getShipInfo(int.Parse(lines[0])).hp;
+            hp = maxhp = Global.foodielocation.getShipInfo(int.Parse(lines[0])).hp;
             att = Global.foodielocation.getShipInfo(int.Parse(lines[1])).att;
             interval = Global.foodielocation.getShipInfo(int.Parse(lines[2])).interval;
             hprecover = Global.foodielocation.getShipInfo(int.Parse(lines[3])).hprecover;

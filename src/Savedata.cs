@@ -4,7 +4,7 @@ using UnityEngine;
 public class Savedata
 {
 	public List<int> unlockweapons = new List<int>();
-	public Account account = null;
+	public Account account;
 	public SkillInfo skills = new SkillInfo();
 	public List<weaponBag> weapons = new List<weaponBag>();
 	public List<leveldata> leveldata = new List<leveldata>();
@@ -1878,7 +1878,7 @@ public class Savedata
 	public void ShuffleRandomRewardIdToAccountListID () {
 		//weapon
 		List<int> notunlocklistID = new List<int> ();
-		foreach (weaponBag wepitem in Global.foodielocation.weapons) {
+		foreach (weaponInfo wepitem in Global.foodielocation.weapons) {
 			bool hadunlcok = false;
 			foreach (weaponBag localitem in Global.savedata.weapons) {
 				if (localitem.id == wepitem.id) {
@@ -1930,7 +1930,7 @@ public class Savedata
 
 		//role
 		List<int> notunlocklistroleID = new List<int> ();
-		foreach (roleInfo wepitem in Global.foodielocation.roles) {
+		foreach (Role wepitem in Global.foodielocation.roles) {
 			bool hadunlcok = false;
 			foreach (roleBag localitem in Global.savedata.roles) {
 				if (localitem.id == wepitem.id) {
@@ -1977,7 +1977,7 @@ public class Savedata
 
 		//pet 
 		List<int> notunlocklistPetID = new List<int> ();
-		foreach (petInfo wepitem in Global.foodielocation.pets) {
+		foreach (Pet wepitem in Global.foodielocation.pets) {
 			bool hadunlcok = false;
 			foreach (petBag localitem in Global.savedata.pets) {
 				if (localitem.id == wepitem.id) {

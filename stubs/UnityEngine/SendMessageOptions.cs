@@ -1,0 +1,9 @@
+// Stand-in of the Unity engine: SendMessageOptions.
+namespace UnityEngine
+{
+	public enum SendMessageOptions
+	{
+		RequireReceiver = 0,
+		DontRequireReceiver = 1
+	}
+}
