@@ -59,7 +59,8 @@ public class testHttp
         // Runs every callback finished since the last frame, in completion order.
         while (httpgetstringqueue.Count > 0)
         {
-            var info = httpgetstringqueue.Dequeue();
+            HttpGetStringQueueInfo info;
+            lock (httpgetstringqueue) info = httpgetstringqueue.Dequeue();
             info.action(info.html);
         }
     }
@@ -77,13 +78,13 @@ public class testHttp
             responseStream.Close();
             info.html = str;
 
-            httpgetstringqueue.Enqueue(info);
+            lock (httpgetstringqueue) httpgetstringqueue.Enqueue(info);
         }
         catch (Exception ex)
         {
             // On any failure the callback still runs, with the literal text Error.
             info.html = "Error";
-            httpgetstringqueue.Enqueue(info);
+            lock (httpgetstringqueue) httpgetstringqueue.Enqueue(info);
             UnityEngine.Debug.Log(ex.Message);
         }
     }

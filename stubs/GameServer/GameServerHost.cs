@@ -59,39 +59,49 @@ namespace GameServer
         // One GET per connection: "GET /path?query HTTP/1.1", headers, empty line.
         void Serve(TcpClient client)
         {
-            using (client)
+            try
             {
-                NetworkStream stream = client.GetStream();
-                StreamReader reader = new StreamReader(stream, Encoding.ASCII);
-                string[] request = (reader.ReadLine() ?? "").Split(' ');
-                string line;
-                while (!string.IsNullOrEmpty(line = reader.ReadLine())) { }
-
-                string code = "200 OK";
-                string body;
-                try
+                using (client)
                 {
+                    NetworkStream stream = client.GetStream();
+                    StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+                    string[] request = (reader.ReadLine() ?? "").Split(' ');
+                    string line;
+                    while (!string.IsNullOrEmpty(line = reader.ReadLine())) { }
                     string target = request.Length > 1 ? request[1] : "/";
-                    int mark = target.IndexOf('?');
-                    body = Answer(mark < 0 ? target : target.Substring(0, mark), Query(mark < 0 ? "" : target.Substring(mark + 1)));
+                    Respond(stream, target);
                 }
-                catch (Exception e)
-                {
-                    code = "400 Bad Request";
-                    body = e.Message;
-                }
-                if (body == null)
-                {
-                    code = "404 Not Found";
-                    body = "";
-                }
-                byte[] bytes = Encoding.UTF8.GetBytes(body);
-                string head = "HTTP/1.1 " + code + "\r\nContent-Type: application/json; charset=utf-8\r\nContent-Length: "
-                    + bytes.Length + "\r\nConnection: close\r\n\r\n";
-                byte[] headBytes = Encoding.ASCII.GetBytes(head);
-                stream.Write(headBytes, 0, headBytes.Length);
-                stream.Write(bytes, 0, bytes.Length);
             }
+            catch (IOException)
+            {
+                // the client went away
+            }
+        }
+
+        void Respond(Stream stream, string target)
+        {
+            string code = "200 OK";
+            string body;
+            try
+            {
+                int mark = target.IndexOf('?');
+                body = Answer(mark < 0 ? target : target.Substring(0, mark), Query(mark < 0 ? "" : target.Substring(mark + 1)));
+            }
+            catch (Exception e)
+            {
+                code = "400 Bad Request";
+                body = e.Message;
+            }
+            if (body == null)
+            {
+                code = "404 Not Found";
+                body = "";
+            }
+            byte[] bytes = Encoding.UTF8.GetBytes(body);
+            byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + code + "\r\nContent-Type: application/json; charset=utf-8\r\nContent-Length: "
+                + bytes.Length + "\r\nConnection: close\r\n\r\n");
+            stream.Write(head, 0, head.Length);
+            stream.Write(bytes, 0, bytes.Length);
         }
 
         // The values are unescaped as the text the client signed ("+" stays "+").

@@ -16,8 +16,7 @@ public class OnlineTests : IDisposable
 
     public OnlineTests()
     {
-        Engine.Reset();
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "online-" + Guid.NewGuid()));
+        NewProcess.Start();
         Environment.SetEnvironmentVariable("GAME_SERVER_KEY", "test-key");
         server = GameServerHost.Start(0);
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + server.Port + "/");
@@ -80,7 +79,6 @@ public class OnlineTests : IDisposable
     [Fact]
     public void UploadAndSyncSendTheSaveTables()
     {
-        Global.saveData = "SaveData.db";
         Global.InitSaveData();
         ServerUrl.accountID = "7";
         Global.uploadData.ReadAndUploadDate();

@@ -56,8 +56,7 @@ namespace Game.Tests
         [Fact]
         public void ShuffleSwapsInTheRewardsOfUnownedWeaponsAndPetsAndTheFallbackWhenAllRolesAreOwned()
         {
-            Engine.Reset();
-            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+            NewProcess.Start();
             Global.CheckInfo();
             FoodieLocation fl = Global.foodielocation;
             Savedata sd = Global.savedata;

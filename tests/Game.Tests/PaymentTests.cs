@@ -11,11 +11,7 @@ namespace Game.Tests
     {
         static void FreshSave()
         {
-            Engine.Reset();
-            string dir = Path.Combine(Path.GetTempPath(), "pay-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
-            Global.saveData = "SaveData.db";
-            Global.savedata = new Savedata();
+            NewProcess.Start();
             Global.InitSaveData();
         }
 

@@ -13,34 +13,23 @@ public class SaveTests : IDisposable
     // A new process as far as Global is concerned, with an empty persistent folder.
     void Fresh()
     {
-        Engine.Reset();
-        dir = Path.Combine(Path.GetTempPath(), "savetests-" + Guid.NewGuid().ToString("N"));
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
-        Reload();
+        dir = NewProcess.Start();
+        Global.InitLocalDB();
+        Global.InitSaveData();
     }
 
     // What a restart does: Global reads both databases again.
     static void Reload()
     {
-        Forget();
+        NewProcess.Forget();
         Global.InitLocalDB();
         Global.InitSaveData();
     }
 
-    // Puts Global back as at the start of the process (InitLocalDB and InitSaveData keep the full
-    // paths they build in place of the names), so a later test's CheckInfo loads afresh.
     public void Dispose()
     {
-        Forget();
+        NewProcess.Forget();
         Directory.Delete(dir, true);
-    }
-
-    static void Forget()
-    {
-        typeof(Global).GetField("dbName", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "FoodieLocation.db");
-        Global.saveData = "SaveData.db";
-        Global.foodielocation = new FoodieLocation();
-        Global.savedata = new Savedata();
     }
 
     static void Exec(string sql, params string[] args)

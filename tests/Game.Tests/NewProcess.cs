@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+// What a new process of the game starts from: the engine reset, Global not yet loaded (InitLocalDB and
+// InitSaveData keep the full paths they build in place of the file names), and an empty persistent folder.
+static class NewProcess
+{
+    public static string Start()
+    {
+        Engine.Reset();
+        string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
+        Forget();
+        return dir;
+    }
+
+    public static void Forget()
+    {
+        typeof(Global).GetField("dbName", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "FoodieLocation.db");
+        Global.saveData = "SaveData.db";
+        Global.foodielocation = new FoodieLocation();
+        Global.savedata = new Savedata();
+    }
+}
