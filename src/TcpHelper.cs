@@ -36,6 +36,7 @@ public class TcpHelper
         Thread t = new Thread(() => Accept(listener));
         t.IsBackground = true;
         t.Start();
+        UnityEngine.Debug.Log("手机控制器监听 " + ip + ":" + port);
     }
 
     void Accept(TcpListener listener)
