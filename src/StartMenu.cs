@@ -18,7 +18,7 @@ public class StartMenu : MonoBehaviour
 
     void Start()
     {
-        GSDK sdk = GSDK.Instance;
+        Debug.Log("渠道: " + GSDK.Instance.GSDKChannelName + " " + GSDK.Instance.PackageVersionName);
         testHttp.GetInstance().Init();
         if (GameObject.Find("StartServer") == null)
         {
