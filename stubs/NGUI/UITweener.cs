@@ -15,7 +15,6 @@ public abstract class UITweener : MonoBehaviour
 	public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
 	public Style style = Style.Once;
 	public float duration = 1f;
-	public bool ignoreTimeScale = true;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	float mFactor;
@@ -46,7 +45,8 @@ public abstract class UITweener : MonoBehaviour
 
 	protected void Update()
 	{
-		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+		// UI tweens run on unscaled time, so they play while the game is paused.
+		float delta = Time.unscaledDeltaTime;
 		mFactor += duration > 0f ? mSign * delta / duration : mSign;
 
 		if (style == Style.Loop)

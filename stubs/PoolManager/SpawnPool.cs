@@ -61,8 +61,6 @@ namespace PathologicalGames
             {
                 inst = prefabPool.despawned[0];
                 prefabPool.despawned.RemoveAt(0);
-                if (!dontReparent)
-                    inst.parent = transform;
                 inst.position = pos;
                 inst.rotation = rot;
             }

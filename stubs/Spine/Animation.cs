@@ -15,7 +15,6 @@ namespace Spine {
 
 		public string Name { get { return name; } }
 		public float Duration { get { return duration; } }
-		public List<Timeline> Timelines { get { return timelines; } }
 
 		/// <summary>Poses the skeleton at time; a looping animation wraps both times into its duration.</summary>
 		public void Apply (Skeleton skeleton, float lastTime, float time, bool loop, List<Event> events) {
@@ -42,35 +41,13 @@ namespace Spine {
 		}
 	}
 
-	/// <summary>A timeline whose span after each key is linear unless SetCurve gives that key a curve.</summary>
+	/// <summary>A timeline whose span after each key is linear: nothing here gives a key a curve.</summary>
 	public abstract class CurveTimeline : Timeline {
-		float[][] curves; // per key: null, or cx1, cy1, cx2, cy2
-
 		public CurveTimeline (int frameCount) {
-			curves = new float[frameCount][];
-		}
-
-		/// <summary>A Bezier from (0,0) to (1,1) through the two control points, with cx1 and cx2 in 0..1.</summary>
-		public void SetCurve (int frameIndex, float cx1, float cy1, float cx2, float cy2) {
-			curves[frameIndex] = new float[] { cx1, cy1, cx2, cy2 };
 		}
 
 		public float GetCurvePercent (int frameIndex, float percent) {
-			float[] c = curves[frameIndex];
-			if (c == null) return percent;
-			// Finds the curve's t whose x is percent by halving, then gives its y.
-			float low = 0, high = 1, t = percent;
-			for (int i = 0; i < 24; i++) {
-				t = (low + high) / 2;
-				if (Bezier(t, c[0], c[2]) < percent) low = t;
-				else high = t;
-			}
-			return Bezier(t, c[1], c[3]);
-		}
-
-		static float Bezier (float t, float p1, float p2) {
-			float u = 1 - t;
-			return 3 * u * u * t * p1 + 3 * u * t * t * p2 + t * t * t;
+			return percent;
 		}
 
 		public abstract void Apply (Skeleton skeleton, float lastTime, float time, List<Event> firedEvents, float alpha);

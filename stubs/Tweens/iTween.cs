@@ -7,9 +7,9 @@ public class iTween : MonoBehaviour
 {
     public enum EaseType { linear }
 
-    // MoveTo: the points of the path, the distance along it and the speed in units a second.
+    // MoveTo: the points of the path, its length, the distance along it and the speed in units a second.
     Vector3[] points;
-    float speed, travelled;
+    float length, speed, travelled;
     bool loop;
     // ShakePosition: where the object rests, the shake's size and length in seconds.
     bool shake;
@@ -27,6 +27,8 @@ public class iTween : MonoBehaviour
             points.Add(node.position);
         iTween tween = target.AddComponent<iTween>();
         tween.points = points.ToArray();
+        for (int i = 1; i < points.Count; i++)
+            tween.length += Vector3.Distance(points[i - 1], points[i]);
         tween.speed = (float)args["speed"];
         tween.loop = (args["loopType"] as string) == "loop";
         if (points.Count > 0)
@@ -74,9 +76,6 @@ public class iTween : MonoBehaviour
 
     void Move()
     {
-        float length = 0;
-        for (int i = 1; i < points.Length; i++)
-            length += Vector3.Distance(points[i - 1], points[i]);
         travelled += speed * Time.deltaTime;
         if (travelled >= length)
         {

@@ -67,7 +67,7 @@ namespace UnityEngine
             }
             wait = routine.Current;
             mark = Time.frameCount;
-            if (wait is WaitForSeconds) resumeAt = Engine.scaledTime + ((WaitForSeconds)wait).seconds;
+            if (wait is WaitForSeconds) resumeAt = Time.timeValue + ((WaitForSeconds)wait).seconds;
             else if (wait is WaitForFixedUpdate) mark = Engine.fixedSteps;
             else if (wait is WaitForEndOfFrame) mark = Engine.endOfFrames;
             else if (wait is IEnumerator) wait = WaitFor(owner.StartCoroutine((IEnumerator)wait));

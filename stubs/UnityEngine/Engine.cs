@@ -16,7 +16,6 @@ namespace UnityEngine
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static int fixedSteps;
         internal static int endOfFrames;
-        internal static double scaledTime;
         internal static double unscaledTime;
         internal static string pendingLevel;
         internal static AsyncOperation pendingLoad;
@@ -38,7 +37,6 @@ namespace UnityEngine
             toDestroy.Clear();
             pendingLevel = null;
             pendingLoad = null;
-            scaledTime = 0;
             unscaledTime = 0;
             fixedTimeLeft = 0;
             fixedSteps = 0;
@@ -53,7 +51,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.BeginFrame(FrameTime);
-            scaledTime += Time.deltaTime;
             unscaledTime += FrameTime;
             Input.BeginFrame();
 
@@ -129,7 +126,7 @@ namespace UnityEngine
             if (w is WaitForFixedUpdate) return phase == typeof(WaitForFixedUpdate) && fixedSteps > c.mark;
             if (w is WaitForEndOfFrame) return phase == typeof(WaitForEndOfFrame) && endOfFrames > c.mark;
             if (phase != null || w is Coroutine || Time.frameCount <= c.mark) return false;
-            if (w is WaitForSeconds) return scaledTime + 1e-5 >= c.resumeAt;
+            if (w is WaitForSeconds) return Time.timeValue + 1e-5 >= c.resumeAt;
             if (w is WWW) return ((WWW)w).isDone;
             if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
             return true;
@@ -271,8 +268,8 @@ namespace UnityEngine
 
         static void DestroyDue()
         {
-            List<KeyValuePair<Object, double>> due = toDestroy.FindAll(p => scaledTime + 1e-5 >= p.Value);
-            toDestroy.RemoveAll(p => scaledTime + 1e-5 >= p.Value);
+            List<KeyValuePair<Object, double>> due = toDestroy.FindAll(p => Time.timeValue + 1e-5 >= p.Value);
+            toDestroy.RemoveAll(p => Time.timeValue + 1e-5 >= p.Value);
             foreach (KeyValuePair<Object, double> p in due) DestroyNow(p.Key);
         }
 

@@ -9,7 +9,6 @@ namespace UnityEngine
 		static readonly Dictionary<KeyCode, bool> pending = new Dictionary<KeyCode, bool>();
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 		static readonly Touch[] noTouches = new Touch[0];
 
 		// Test and player hook: the change shows from the next frame on.
@@ -23,11 +22,10 @@ namespace UnityEngine
 			lock (gate)
 			{
 				down.Clear();
-				up.Clear();
 				foreach (KeyValuePair<KeyCode, bool> p in pending)
 				{
 					if (p.Value && held.Add(p.Key)) down.Add(p.Key);
-					if (!p.Value && held.Remove(p.Key)) up.Add(p.Key);
+					if (!p.Value) held.Remove(p.Key);
 				}
 				pending.Clear();
 			}
@@ -40,13 +38,11 @@ namespace UnityEngine
 				pending.Clear();
 				held.Clear();
 				down.Clear();
-				up.Clear();
 			}
 		}
 
 		public static bool GetKey(KeyCode key) { lock (gate) return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { lock (gate) return down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { lock (gate) return up.Contains(key); }
 
 		public static float GetAxis(string axisName) { return 0f; }
 		public static float GetAxisRaw(string axisName) { return 0f; }

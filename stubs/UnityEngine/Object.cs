@@ -69,7 +69,7 @@ namespace UnityEngine
                 Debug.LogError("Can't destroy Transform component of '" + obj.name + "'.");
                 return;
             }
-            Engine.QueueDestroy(obj, Engine.scaledTime + t);
+            Engine.QueueDestroy(obj, Time.timeValue + t);
         }
 
         public static void DestroyImmediate(Object obj)
@@ -199,12 +199,7 @@ namespace UnityEngine
         static bool Serialized(FieldInfo f)
         {
             if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
-            if (f.IsPublic) return true;
-            foreach (object a in f.GetCustomAttributes(false))
-            {
-                if (a.GetType().Name == "SerializeField" || a.GetType().Name == "SerializeFieldAttribute") return true;
-            }
-            return false;
+            return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
         }
 
         static bool SerializableType(Type t)

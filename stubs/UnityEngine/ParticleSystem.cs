@@ -10,7 +10,7 @@ namespace UnityEngine
         public void Play()
         {
             playing = true;
-            startedAt = Engine.scaledTime;
+            startedAt = Time.timeValue;
         }
 
         public void Stop()
@@ -20,7 +20,7 @@ namespace UnityEngine
 
         public bool IsAlive(bool withChildren)
         {
-            if (playing && Engine.scaledTime < startedAt + duration) return true;
+            if (playing && Time.timeValue < startedAt + duration) return true;
             if (!withChildren) return false;
             foreach (Transform child in transform)
             {

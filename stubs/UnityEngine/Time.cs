@@ -8,7 +8,7 @@ namespace UnityEngine
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static float delta;
         static float unscaledDelta;
-        static double timeValue;
+        internal static double timeValue;
         internal static double timeSinceLevelLoadValue;
         internal static bool inFixedStep;
 
