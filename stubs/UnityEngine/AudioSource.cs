@@ -9,7 +9,6 @@ namespace UnityEngine
         public bool loop;
         public bool playOnAwake = true;
         bool playing;
-        double startAt;
         double endAt;
         double oneShotEnd;
 
@@ -30,8 +29,7 @@ namespace UnityEngine
         public void PlayDelayed(float delay)
         {
             playing = true;
-            startAt = Engine.unscaledTime + delay;
-            endAt = clip == null ? 0 : startAt + clip.length;
+            endAt = clip == null ? 0 : Engine.unscaledTime + delay + clip.length;
         }
 
         public void Stop()

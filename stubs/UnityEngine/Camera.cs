@@ -12,11 +12,9 @@ namespace UnityEngine
         {
             get
             {
-                foreach (GameObject go in Engine.objects)
+                foreach (Camera c in allCameras)
                 {
-                    if (!Alive(go) || go.tag != "MainCamera" || !go.activeInHierarchy) continue;
-                    Camera c = go.GetComponent<Camera>();
-                    if (c != null && c.enabled) return c;
+                    if (c.gameObject.tag == "MainCamera") return c;
                 }
                 return null;
             }
