@@ -27,7 +27,8 @@ public enum MovePath
     STOPDONOTHING,
     JUMPWATER,
     EXPLOSIONSELF,
-    ARCHINE,
     Null,
     FALL_INSTANTLY,
+
+    ARCHINE = Move1,
 }

@@ -257,7 +257,7 @@ public class GameControl : MonoBehaviour  {
 			if (GameManager.currentLevel==60) {
 				this.uicontrol.missionUI2.transform.parent.gameObject.SetActive(false);
 			}
-		}else if(GameManager.gamemode==GameMode.INFINITE||GameManager.gamemode==GameMode.AIFLGHT){//无限模式
+		}else if(GameManager.gamemode==GameMode.INFINITE||GameManager.gamemode==GameMode.AIFLGHT||GameManager.gamemode==GameMode.LOCALFLGHT){//无限模式
 			this.uicontrol.levelProgress.gameObject.SetActive(false);
 
 			Music.LoadMusic(5);
@@ -266,7 +266,7 @@ public class GameControl : MonoBehaviour  {
 				this.uicontrol.currentLevelLabel.gameObject.SetActive(true);
 			}
 
-			if(GameManager.gamemode==GameMode.AIFLGHT){
+			if(GameManager.gamemode==GameMode.AIFLGHT||GameManager.gamemode==GameMode.LOCALFLGHT){
 				this.uicontrol.currentLevelLabel.gameObject.SetActive(false);
 				int pvplevel=Global.foodielocation.getRandompvplevelinfo(GameManager.pvpCurrentScene);
 				infinitelevelinfo=Global.foodielocation.getpvpflghtlevelinfo2p(pvplevel);

@@ -22,6 +22,7 @@ public class Music : MonoBehaviour {
         Maudio = GetComponent<AudioSource>();
 
         Maudio.loop = true;
+        CheckMusicState();
     }
     void Start()
     {

@@ -19,6 +19,7 @@ public class StartMenu : MonoBehaviour
     void Start()
     {
         Debug.Log("渠道: " + GSDK.Instance.GSDKChannelName + " " + GSDK.Instance.PackageVersionName);
+        GameManager.userIDLocal = GSDK.Instance.GetYiJieUserID();
         testHttp.GetInstance().Init();
         if (GameObject.Find("StartServer") == null)
         {

@@ -2019,6 +2019,7 @@ public class UIControl : MonoBehaviour {
 	}
 	public void GotoTryRole()//tryrole
 	{
+		Time.timeScale = 1;
        
         switch (GameManager.gamemode)
         {

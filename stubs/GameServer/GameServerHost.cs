@@ -19,12 +19,20 @@ namespace GameServer
         // table name -> rows; a row maps each column to its text
         Dictionary<string, List<Dictionary<string, string>>> tables = new Dictionary<string, List<Dictionary<string, string>>>();
         int lastID;
+        // activation code -> its number, each usable once
+        Dictionary<string, int> cdKeys = new Dictionary<string, int>();
 
-        // Port 0 takes a free port; the key is GAME_SERVER_KEY's at the start.
+        // Port 0 takes a free port; the key is GAME_SERVER_KEY's at the start, and the activation codes
+        // GAME_SERVER_CD_KEYS's ("code=number" pairs, comma-separated).
         public static GameServerHost Start(int port)
         {
             GameServerHost host = new GameServerHost();
             host.key = Environment.GetEnvironmentVariable("GAME_SERVER_KEY") ?? "";
+            foreach (string pair in (Environment.GetEnvironmentVariable("GAME_SERVER_CD_KEYS") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] parts = pair.Split('=');
+                host.cdKeys[parts[0].Trim()] = int.Parse(parts[1]);
+            }
             host.listener = new TcpListener(IPAddress.Loopback, port);
             host.listener.Start();
             host.Port = ((IPEndPoint)host.listener.LocalEndpoint).Port;
@@ -176,9 +184,19 @@ namespace GameServer
                 case "/statistic_user_info":
                     return Reply(1, null);
                 case "/static_cd_key":
-                    return Reply(false, "unknown code");
+                    lock (tables)
+                        return CdKey(Get(q, "code"));
             }
             return null;
+        }
+
+        string CdKey(string code)
+        {
+            int number;
+            if (!cdKeys.TryGetValue(code, out number))
+                return Reply(false, "unknown code");
+            cdKeys.Remove(code);
+            return Reply(true, number);
         }
 
         List<Dictionary<string, string>> Table(string name)

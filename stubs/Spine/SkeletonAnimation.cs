@@ -50,7 +50,7 @@ public class SkeletonAnimation : SkeletonRenderer {
 	public float timeScale = 1;
 	public bool loop;
 	public Spine.AnimationState state;
-	string animationName;
+	[SerializeField] string animationName;
 
 	/// <summary>The animation on track 0; setting one plays it there (looping as loop says) and keeps it for Reset.</summary>
 	public string AnimationName {

@@ -43,6 +43,7 @@ namespace UnityEngine
             endOfFrames = 0;
             Time.Reset();
             Input.Reset();
+            Resources.Reset();
             Application.loadedLevelNameValue = "";
             Application.logCallback = null;
             quitRequested = false;

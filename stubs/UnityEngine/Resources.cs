@@ -1,23 +1,40 @@
-// Stand-in of the Unity engine: Resources. No assets ship, so nothing is found.
+// Stand-in of the Unity engine: Resources. No assets ship: a path gives what the player or a test put
+// there through SetAsset, else nothing.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Resources
     {
+        static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+
+        // Test and player hook: Load gives this asset for the path (in any case, as in Unity), until Engine.Reset.
+        public static void SetAsset(string path, Object asset)
+        {
+            assets[path] = asset;
+        }
+
+        internal static void Reset()
+        {
+            assets.Clear();
+        }
+
         public static Object Load(string path)
         {
-            return null;
+            Object asset;
+            return assets.TryGetValue(path, out asset) ? asset : null;
         }
 
         public static Object Load(string path, Type systemTypeInstance)
         {
-            return null;
+            Object asset = Load(path);
+            return asset != null && systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
         }
 
         public static T Load<T>(string path) where T : Object
         {
-            return null;
+            return Load(path) as T;
         }
 
         public static Object[] LoadAll(string path)
