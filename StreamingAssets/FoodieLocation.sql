@@ -18,8 +18,8 @@ WITH w(ID,Name,Price,Crit,Interval,Att,Bullet,BulletSpecial,BulletSpecialCD,Cont
 INSERT INTO Weapon SELECT ID,Name,'w'||ID,Price,Name,Crit,Interval,Att,Bullet,12,BulletSpecial,BulletSpecialCD,'w'||ID,'shoot','shoot','idle',Continuous,BulletCount,3,'w'||ID,
 CASE ID WHEN 1 THEN '0' ELSE 'reload' END,'1.2,0.4','reload',CASE ID WHEN 8 THEN 'thunder' ELSE '0' END,'weapon',10,1,0,0,1,WeaponType,UnLockLevel,UIDisplay FROM w;
 CREATE TABLE WeaponUpdate(ID INT,Level INT,Att INT,Crit REAL,Interval REAL,CostGold INT,CostJewel INT,BulletCount INT);
--- Levels 1-3 of each weapon, id 4000+weapon id: level 2 costs coins, level 3 gems.
-WITH RECURSIVE lv(n) AS (SELECT 1 UNION ALL SELECT n+1 FROM lv WHERE n<3) INSERT INTO WeaponUpdate SELECT 4000+ID,n,Att+(n-1)*4,Crit+(n-1)*0.01,Interval-(n-1)*0.02,(n=2)*500*ID,(n=3)*10*ID,BulletCount+(n-1)*10*(BulletCount<1000) FROM Weapon,lv;
+-- Levels 1-3 of each weapon, id 4000+weapon id; a row holds the cost of the next level: 1 to 2 costs coins, 2 to 3 gems.
+WITH RECURSIVE lv(n) AS (SELECT 1 UNION ALL SELECT n+1 FROM lv WHERE n<3) INSERT INTO WeaponUpdate SELECT 4000+ID,n,Att+(n-1)*4,Crit+(n-1)*0.01,Interval-(n-1)*0.02,(n=1)*500*ID,(n=2)*10*ID,BulletCount+(n-1)*10*(BulletCount<1000) FROM Weapon,lv;
 CREATE TABLE Role(ID INT,Price TEXT,Name TEXT,Hp INT,FlyWeapon TEXT,Image TEXT,Note TEXT,Note2 TEXT,MaxLevel INT,SkillID TEXT,Att INT,BulletCount INT,BulletSpecial TEXT,Bullet TEXT,BulletSpeed INT,Interval REAL,Crital INT,ReloadAnim TEXT,shootSound TEXT);
 INSERT INTO Role VALUES
 (1,'0,0','Piggy',100,'0','r1','Sturdy','More hp',3,'1',10,1,'0','shoot',12,0.3,5,'reload','shoot'),
@@ -28,8 +28,8 @@ INSERT INTO Role VALUES
 (4,'0,150','Monkey',100,'thunder','r4','Tough','More defence',3,'4',12,1,'0','shoot',14,0.25,5,'reload','shoot'),
 (5,'0,300','Bull',150,'0','r5','Strong','More attack',3,'5',15,1,'0','shoot',12,0.3,5,'reload','shoot');
 CREATE TABLE RoleUpDate(ID INT,Level INT,HP INT,CostGold INT,CostJewel INT,AddCoin INT,Crital INT,Def INT);
--- Levels 1-3 of each role, id 201000+role id.
-WITH RECURSIVE lv(n) AS (SELECT 1 UNION ALL SELECT n+1 FROM lv WHERE n<3) INSERT INTO RoleUpDate SELECT 201000+ID,n,Hp+(n-1)*20,(n=2)*1000*ID,(n=3)*10*ID,n-1,Crital+n-1,n FROM Role,lv;
+-- Levels 1-3 of each role, id 201000+role id; a row holds the cost of the next level.
+WITH RECURSIVE lv(n) AS (SELECT 1 UNION ALL SELECT n+1 FROM lv WHERE n<3) INSERT INTO RoleUpDate SELECT 201000+ID,n,Hp+(n-1)*20,(n=1)*1000*ID,(n=2)*10*ID,n-1,Crital+n-1,n FROM Role,lv;
 CREATE TABLE RoleSkill(ID INT,Name TEXT,Image TEXT,FollowLevel INT,SkillPower REAL,SkillPowerUpdate TEXT,BuffTime REAL,BuffTimeUpdate TEXT,ChineseName TEXT,CD INT);
 INSERT INTO RoleSkill VALUES
 (1,'hp','s1',1,0.1,'0.1,0.12,0.14',0,'0','Hp up',0),(2,'coin','s2',1,0.1,'0.1,0.12,0.14',0,'0','Coin up',0),
@@ -41,38 +41,59 @@ INSERT INTO Pet VALUES
 (3,'0,60','Puppy','danke','Adds crits','3,4,5,6,7,3,4,5,6,7',3),(4,'0,90','Duckling','danke','Adds attack','3,4,5,6,7,4,5,6,7,8',3),
 (5,'0,120','Turtle','danke','Adds defence','4,5,6,7,8,4,5,6,7,8',3);
 CREATE TABLE PetUpDate(Id INT,Level INT,Att INT,HpAddPercent REAL,CritAddPercent REAL,DefAddPercent REAL,CoinAddPercent REAL,AttAddPercent REAL,Cost TEXT,Interval REAL);
--- Levels 1-3 of each pet, id 301000+pet id, with the bonus of its kind (FoodieLocation.getPetUpAllInfo).
-WITH RECURSIVE lv(n) AS (SELECT 1 UNION ALL SELECT n+1 FROM lv WHERE n<3) INSERT INTO PetUpDate SELECT 301000+ID,n,4+ID+n*2,(ID IN (1,3,5))*0.03*n,(ID=3)*0.03*n,(ID=5)*0.03*n,(ID IN (2,4))*0.03*n,(ID=4)*0.03*n,((n=2)*1000)||','||((n=3)*20),1.6-n*0.1 FROM Pet,lv;
+-- Levels 1-3 of each pet, id 301000+pet id, with the bonus of its kind (FoodieLocation.getPetUpAllInfo); a row holds the cost of the next level.
+WITH RECURSIVE lv(n) AS (SELECT 1 UNION ALL SELECT n+1 FROM lv WHERE n<3) INSERT INTO PetUpDate SELECT 301000+ID,n,4+ID+n*2,(ID IN (1,3,5))*0.03*n,(ID=3)*0.03*n,(ID=5)*0.03*n,(ID IN (2,4))*0.03*n,(ID=4)*0.03*n,((n=1)*1000)||','||((n=2)*20),1.6-n*0.1 FROM Pet,lv;
 CREATE TABLE Mount(ID INT,Price TEXT,Name TEXT,Note TEXT,UIDisplay TEXT,MaxLevel INT,SkillTime INT);
 INSERT INTO Mount VALUES
 (1,'5000,0','Cloud','More coins','1,2,3',3,10),(2,'0,40','Scooter','Faster','1,2,3',3,10),(3,'0,80','Pony','Jumps','1,2,3',3,12),
 (4,'0,80','Ostrich','Jumps','1,2,3',3,12),(5,'0,160','Rocket','Flies','1,2,3',3,15);
 CREATE TABLE MountUpDate(id INT,level INT,cost TEXT,coinAddPercent REAL,scoreAddPercent REAL);
--- Levels 1-3 of each mount, id 301000+mount id.
-WITH RECURSIVE lv(n) AS (SELECT 1 UNION ALL SELECT n+1 FROM lv WHERE n<3) INSERT INTO MountUpDate SELECT 301000+ID,n,((n=2)*1000)||','||((n=3)*20),0.03*n,0.03*n FROM Mount,lv;
+-- Levels 1-3 of each mount, id 301000+mount id; a row holds the cost of the next level.
+WITH RECURSIVE lv(n) AS (SELECT 1 UNION ALL SELECT n+1 FROM lv WHERE n<3) INSERT INTO MountUpDate SELECT 301000+ID,n,((n=1)*1000)||','||((n=2)*20),0.03*n,0.03*n FROM Mount,lv;
 CREATE TABLE ShipInfo(Level INT,Hp INT,HpRecover REAL,Att INT,Interval REAL,Bullet TEXT,Cost TEXT);
 INSERT INTO ShipInfo VALUES (1,200,1,10,0.5,'pao02','0,0'),(2,260,1.5,14,0.45,'pao02','2000,0'),(3,320,2,18,0.4,'pao03','0,30');
 CREATE TABLE Monster(ID INT,Name TEXT,Image TEXT,Hp INT,Att INT,Speed REAL,BalloonSpeed REAL,PointValue INT,Bullet TEXT,HitSound TEXT,Balloon TEXT,ChineseName TEXT,Jump INT,BalloonScale REAL,Gold TEXT,AttAnim TEXT);
 INSERT INTO Monster VALUES
 (1,'monster_wolf01','m1',20,5,1.1,1,100,'Rock','hit','Balloon_red','Grey wolf',0,1,'2,5','att'),
 (2,'monster_wolf02','m2',30,6,1.2,1,150,'Rock','hit','Balloon_blue','Brown wolf',1,1,'3,6','att'),
-(3,'boss_dragon01','m3',500,10,0.8,0.8,1000,'dragon01','hit','Balloon_red','Dragon',0,1.5,'20,40','att');
+(3,'boss_dragon01','m3',500,10,0.8,0.8,1000,'dragon01','hit','Balloon_red','Dragon',0,1.5,'20,40','att'),
+(4,'monster_ship01','m4',40,6,1,1,200,'bomb01','hit','Balloon_red','Ship captain',0,1,'3,6','attack'),
+(5,'monster_ship02','m5',300,8,0.8,0.8,600,'pao03','hit','Balloon_red','Twin airship',0,1,'10,20','attack'),
+(6,'monster_ship03','m6',200,8,0.8,0.8,500,'pao02','hit','Balloon_red','Airship',0,1,'8,16','attack'),
+(7,'boss_airship01','m7',600,10,0.6,0.8,1200,'pao01','hit','Balloon_red','Sky fortress',0,1.5,'20,40','attack'),
+(8,'monster_captain02','m8',40,6,1,1,200,'bomb01','hit','Balloon_red','Airship captain',0,1,'3,6','attack');
 CREATE TABLE MonsterUpdate(ID INT,Level INT,Name TEXT,Hp INT,Att INT,Def INT,Speed REAL,BalloonSpeed REAL,Energy INT);
 -- Levels 1-9 of each monster.
 WITH RECURSIVE lv(n) AS (SELECT 1 UNION ALL SELECT n+1 FROM lv WHERE n<9) INSERT INTO MonsterUpdate SELECT (ID-1)*9+n,n,Name,Hp+(n-1)*Hp/4,Att+n-1,n/3,Speed+n*0.05,BalloonSpeed,1+n/4 FROM Monster,lv;
 CREATE TABLE MonsterSkill(Monster TEXT,SkillName TEXT,Att REAL,Cd REAL);
-INSERT INTO MonsterSkill VALUES ('boss_dragon01','fire',15,5),('boss_dragon01','rush',20,8);
+INSERT INTO MonsterSkill VALUES ('boss_dragon01','fire',15,5),('boss_dragon01','rush',20,8),('monster_ship01','bomb01',6,4),
+('monster_ship02','pao03',8,4),('monster_ship02','pao04',12,10),('monster_ship03','pao02',8,4),('boss_airship01','pao01',10,6);
 CREATE TABLE Balloon(ID INT,Name TEXT,Hp INT,ChineseName TEXT,poAnim TEXT,flyAnim TEXT,PointValue INT,poSound TEXT,hitAnim TEXT,idleAnim TEXT,Combo INT,FollowLevel INT);
 INSERT INTO Balloon VALUES
 (1,'Balloon_red',1,'Red balloon','po','fly',10,'po','hit','idle',1,0),(2,'Balloon_blue',2,'Blue balloon','po','fly',20,'po','hit','idle',1,0),
-(3,'Balloon_bomb01',1,'Bomb balloon','po','fly',30,'boom','hit','idle',0,1);
+(3,'Balloon_bomb01',1,'Bomb balloon','po','fly',30,'boom','hit','idle',0,1),(4,'Balloon_purple',3,'Purple balloon','po','fly',30,'po','hit','idle',1,0);
 CREATE TABLE Level(ID INT,Scene INT,MonsterTotal INT,ClearCondition TEXT,MonsterOrder TEXT,MonsterLevel TEXT,BoomCount INT,Pos TEXT,Warning TEXT,FirstSecond TEXT,InitTime TEXT,Type TEXT,Mission2 INT,Mission3 INT,Target2 INT,Target3 INT,BalloonInterval REAL,BalloonOrder TEXT,BalloonAssign TEXT,GameReward INT,Obstacle TEXT,LeadWeapon INT,PropWeapon INT,TimeEnergy TEXT,MonsterEnergy TEXT,ItemsSell TEXT);
 INSERT INTO Level VALUES
 (1,1,3,'ALL','monster_wolf01*3','1',0,'1@3@5','3','2','2@4@6','Down',1,2,3,500,3,'Balloon_red*3','null',1,'null',0,0,'null','null','1,3'),
 (2,1,4,'ALL','monster_wolf01*2@monster_wolf02*2','1',1,'2@4@3@5','3','2','2@4@6@8','Down',2,3,4,800,3,'Balloon_red*2,Balloon_blue*2','1*Balloon_bomb01',1,'null',2,0,'10*1','null','1,3'),
 (3,2,4,'ALL','monster_wolf02*4','2',1,'1@2@4@6','2@4','2','2@3@5@7','Up',1,3,4,1000,2.5,'Balloon_blue*4','null',1,'null',0,3,'null','2*1','1,3'),
-(4,2,5,'ALL','monster_wolf01*2@monster_wolf02*3','2',1,'1@3@5@2@4','3','2','2@4@6@8@10','Down',3,1,1200,5,2.5,'Balloon_red*3,Balloon_bomb01*1','null',2,'null',0,0,'8*1','null','1,3'),
-(5,3,1,'BOSS','boss_dragon01*1','1',2,'4','1','2','3','Boss',2,3,2,5,3,'Balloon_red*2','null',2,'1',0,0,'null','null','1,3');
+(4,2,5,'ALL','monster_wolf01*2@monster_wolf02*3','2',1,'1@3@5@2@4','3','2','2@4@6@8@10','Down',3,1,1200,5,2.5,'Balloon_red*4,Balloon_bomb01*1','null',2,'null',0,0,'8*1','null','1,3'),
+(5,3,1,'BOSS','boss_dragon01*1','1',2,'4','1','2','3','Boss',2,3,2,5,3,'Balloon_red*2','null',2,'1',0,0,'null','null','1,3'),
+(6,2,5,'ALL','monster_wolf01*3@monster_wolf02*2','2',1,'1@3@5@2@6','3','2','2@4@6@8@10','Up',1,2,5,1500,2.5,'Balloon_red*3,Balloon_blue*2','null',1,'null',0,0,'null','null','1,3'),
+(7,2,6,'ALL','monster_wolf02*6','2',1,'2@4@6@1@3@5','3','2','2@3@5@6@8@9','Down',1,3,6,1000,2.5,'Balloon_blue*4,Balloon_red*2','null',2,'null',0,0,'12*1','null','1,3'),
+(8,3,6,'ALL','monster_wolf01*3@monster_wolf02*3','3',1,'1@2@3@5@6@7','2@4','2','2@4@5@7@9@11','Down',2,1,1800,6,2.5,'Balloon_red*3,Balloon_blue*3','null',1,'null',0,0,'null','4*1','1,3'),
+(9,3,6,'ALL','monster_wolf02*4@monster_wolf01*2','3',2,'2@3@4@5@6@7','3','2','2@3@4@6@8@10','Up',1,3,6,1000,2,'Balloon_red*2,Balloon_blue*4','null',2,'null',0,0,'10*1','null','1,3'),
+(10,4,1,'BOSS','monster_ship03*1','3',1,'4','1','2','3','Boss',1,3,1,1000,3,'Balloon_red*2','null',2,'null',0,0,'null','null','1,3'),
+(11,1,6,'ALL','monster_wolf01*4@monster_wolf02*2','3',1,'1@2@4@5@6@3','3','2','2@3@5@6@8@10','Down',2,3,2000,1000,2.5,'Balloon_red*4,Balloon_purple*2','null',1,'null',0,0,'null','null','1,3'),
+(12,1,7,'ALL','monster_wolf02*5@monster_wolf01*2','4',1,'1@3@5@7@2@4@6','4','2','2@3@4@6@7@9@11','Up',1,2,7,2200,2,'Balloon_blue*5,Balloon_red*2','null',2,'null',0,0,'15*1','null','1,3'),
+(13,2,7,'ALL','monster_wolf01*4@monster_wolf02*3','4',2,'2@4@6@1@3@5@7','3@5','2','2@3@5@6@8@9@11','Down',1,3,7,1000,2.5,'Balloon_red*4,Balloon_blue*3','1*Balloon_bomb01',1,'null',0,0,'null','3*1','1,3'),
+(14,2,8,'ALL','monster_wolf02*8','4',2,'1@2@3@4@5@6@7@4','4','2','2@3@4@5@7@8@9@11','Down',3,2,1000,2500,2,'Balloon_red*4,Balloon_blue*4','null',2,'null',0,0,'10*1','null','1,3'),
+(15,3,1,'BOSS','boss_dragon01*1','4',2,'4','1','2','3','Boss',2,3,3000,1000,3,'Balloon_red*2','null',2,'2',0,0,'null','null','1,3'),
+(16,3,8,'ALL','monster_wolf01*4@monster_wolf02*4','5',2,'2@3@4@5@6@7@1@4','4','2','2@3@4@6@7@8@10@12','Up',1,2,8,2800,2,'Balloon_blue*4,Balloon_purple*4','null',1,'null',0,0,'null','5*1','1,3'),
+(17,4,8,'ALL','monster_wolf02*5@monster_wolf01*3','5',2,'1@3@5@7@2@4@6@3','4@6','2','2@3@4@5@7@8@10@11','Down',1,3,8,1000,2,'Balloon_red*5,Balloon_blue*3','null',2,'null',0,0,'12*1','null','1,3'),
+(18,4,9,'ALL','monster_wolf01*5@monster_wolf02*4','6',2,'1@2@3@4@5@6@7@2@5','5','2','2@3@4@5@6@8@9@10@12','Down',2,1,3200,9,2,'Balloon_red*5,Balloon_blue*4','null',1,'null',0,0,'null','6*1','1,3'),
+(19,1,10,'ALL','monster_wolf02*6@monster_wolf01*4','6',3,'1@3@5@7@2@4@6@1@3@5','5','2','2@3@4@5@6@7@8@9@10@12','Up',1,2,10,3500,1.5,'Balloon_blue*6,Balloon_red*4','null',2,'null',0,0,'15*1','null','1,3'),
+(20,2,1,'BOSS','boss_dragon01*1','6',3,'4','1','2','3','Boss',2,3,4000,1000,3,'Balloon_red*2','null',2,'1',0,0,'null','null','1,3');
 CREATE TABLE MonsterGroup(ID INT,MonsterTotal INT,MonsterOrder TEXT,MonsterLevel INT,InitTime TEXT,Pos TEXT,Type TEXT,BalloonOrder TEXT,BalloonAssign TEXT);
 INSERT INTO MonsterGroup VALUES (1,3,'monster_wolf01*3',1,'0@1@2','1@2@3','Down','Balloon_red*3','null'),(2,2,'monster_wolf02*2',2,'0@1','2@4','Down','Balloon_blue*2','1*Balloon_bomb01');
 CREATE TABLE NewInfiniteLevel(ID INT,MonsterTotal INT,MonsterOrder TEXT,FirstSecond TEXT,BalloonOrder TEXT,ItemRandom TEXT,ItemRandomTime TEXT,GroupRandomTime TEXT,"Group" TEXT,Scene INT,TimeEnergy TEXT);
@@ -132,7 +153,7 @@ INSERT INTO RandomReward VALUES
 (1,'COIN',0,7500,0,0,0,0,20),(2,'COIN',0,20000,0,0,0,0,10),(3,'COIN',0,150000,0,0,0,0,2),(4,'JEWEL',50,0,0,0,0,0,8),
 (5,'JEWEL',150,0,0,0,0,0,2),(6,'WEAPON',0,0,3,3,0,0,5),(7,'WEAPON',0,0,4,4,0,0,5),(8,'WEAPON',0,0,5,5,0,0,4),
 (9,'WEAPON',0,0,6,6,0,0,3),(10,'ROLE',0,0,2,0,0,0,3),(11,'ROLE',0,0,3,0,0,0,2),(12,'PET',0,0,1,0,0,0,4),
-(13,'PET',0,0,2,0,0,0,3),(14,'MOUNT',0,0,1,0,0,0,3),(15,'ITEM',0,0,0,0,1,2,10),(16,'ITEM',0,0,0,0,3,1,8);
+(13,'PET',0,0,2,0,0,0,3),(14,'ITEM',0,0,0,0,2,2,3),(15,'ITEM',0,0,0,0,1,2,10),(16,'ITEM',0,0,0,0,3,1,8);
 CREATE TABLE AIGrade(ID INT,AvoidRate INT,DelayShoot INT,DelayTimeRight INT,DelayTimeLeft INT);
 INSERT INTO AIGrade VALUES (1,10,800,600,400),(2,20,600,500,300),(3,30,500,400,250),(4,40,400,300,200),(5,50,300,200,100);
 CREATE TABLE AIRankOdds(ID INT,OneOdd INT,TwoOdd INT,ThreeOdd INT,FourOdd INT,FiveOdd INT);

@@ -4,7 +4,7 @@
 -- DailyMission "null" until the first login draws five; empty times read as never.
 PRAGMA page_size=1024;
 CREATE TABLE Account(Coin INT,Rmb INT,Weapon TEXT,Role INT,Pet INT,Mount INT,LoginTime TEXT,DailyMission TEXT,DailyReward INT,VIP INT,TakeRewardTime TEXT,Heart INT,LastHeartUseTime TEXT,InfiniteCount INT,InfiniteCount2p INT,AccountVersion INT,LeadFoolishID INT,NickName TEXT,UnLockWeapon TEXT,ShipLevel TEXT,LastFreeRandomTime TEXT,RandomRewardListId TEXT);
-INSERT INTO Account VALUES (2000,10,'1,0,0',1,0,0,'','null',0,3,'',5,'',2,2,0,0,'','1','1,1,1,1','','0');
+INSERT INTO Account VALUES (2000,10,'1,0,0',1,0,0,'','null',1,3,'',5,'',2,2,0,0,'','1','1,1,1,1','','0');
 CREATE TABLE WeaponBag(ID INT,Level INT,BulletNumber INT);
 INSERT INTO WeaponBag VALUES (1,1,9999);
 CREATE TABLE RoleBag(ID INT,Level INT);
