@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using GSDKUnityLib.Pay;
+using UnityEngine;
+using Xunit;
+
+// The main menu's shops, paid packs, achievements and lucky draw, clicked as a player would.
+public class ShopTests : IDisposable
+{
+    string dir;
+
+    // A new player's start, named as the menu asks first.
+    void Fresh()
+    {
+        dir = NewProcess.Start();
+        Global.CheckInfo();
+        Global.savedata.inPutNickName("tester");
+    }
+
+    static void Reload()
+    {
+        NewProcess.Forget();
+        Global.InitLocalDB();
+        Global.InitSaveData();
+    }
+
+    public void Dispose()
+    {
+        NewProcess.Forget();
+        Directory.Delete(dir, true);
+    }
+
+    [Fact]
+    public void BoughtWeaponIsPaidAndKeptAndOneTooDearIsRefused()
+    {
+        Fresh();
+        Global.savedata.InputScore(4, 100, 3); // weapons up to level 5's are open
+        MainMenu menu = Scenes.ShopMenu();
+        ShopManager shop = Scenes.ShopWeapons(menu);
+        menu.gameObject.SetActive(true);
+        Engine.Frame();
+
+        shop.SetWeapon(Global.foodielocation.getWeaponInfo(2)); // the weapon list's entry click
+        shop.buyBtn.SendMessage("OnClick");
+        shop.SetWeapon(Global.foodielocation.getWeaponInfo(5));
+        shop.buyBtn.SendMessage("OnClick");
+        Assert.True(menu.SelectRechargePanel.activeSelf);
+
+        Reload();
+        Assert.Equal(2000 - 800, Global.savedata.account.coin);
+        Assert.Equal(2, Global.savedata.getWeapon(2).id);
+        Assert.Equal(0, Global.savedata.getWeapon(5).id);
+    }
+}
