@@ -92,9 +92,11 @@ static partial class Scenes
         menu.itemNumLabel03 = ShopPart<UILabel>(t, "itemNumLabel03");
         menu.mySortLabel = ShopPart<UILabel>(t, "mySortLabel");
         menu.leadfoolish_0Panel = ShopObj(t, "leadfoolish-0");
+        menu.rechargeui = ShopRecharge(t, "RechargePanel", false);
+        ShopButton(menu.rechargeui.transform, "Buy1RMB", menu.rechargeui, "Buy1RMB");
         menu.enterRechargePanel = ShopTV(ShopObj(t, "EnterRechargePanel"), 2, 1).gameObject;
         menu.enterRechargePanel.SetActive(false);
-        menu.rechargeui = ShopRecharge(t, "RechargePanel", false);
+        ShopButton(menu.enterRechargePanel.transform, "okBtn", menu.rechargeui, "OnPayRalriMex");
         menu.SelectRechargePanel = ShopRecharge(t, "SelectRechargePanel", true).gameObject;
         return menu;
     }

@@ -51,4 +51,30 @@ public class ShopTests : IDisposable
         Assert.Equal(2, Global.savedata.getWeapon(2).id);
         Assert.Equal(0, Global.savedata.getWeapon(5).id);
     }
+
+    [Fact]
+    public void DiamondPackGrantsNothingUnpaidAndItsDiamondsWhenPaid()
+    {
+        Fresh();
+        MainMenu menu = Scenes.ShopMenu();
+        menu.gameObject.SetActive(true);
+        Engine.Frame();
+        menu.OpenRechargePanel();
+        GameObject pack = menu.rechargeui.transform.FindChild("Buy1RMB").gameObject;
+        GameObject ok = menu.enterRechargePanel.transform.FindChild("okBtn").gameObject;
+        int rmb = Global.savedata.account.rmb;
+
+        pack.SendMessage("OnClick");
+        ok.SendMessage("OnClick");
+        Engine.Frames(2); // the channel answers on a later frame: unpaid
+        Assert.False(menu.enterRechargePanel.activeSelf);
+        Assert.Equal(rmb, Global.savedata.account.rmb);
+
+        GSDKUnityLib.GSDK.Instance.SetPayAnswer(EPayResultStatus.SUCCESS);
+        pack.SendMessage("OnClick");
+        ok.SendMessage("OnClick");
+        Engine.Frames(2);
+        Reload();
+        Assert.Equal(rmb + 40, Global.savedata.account.rmb);
+    }
 }
