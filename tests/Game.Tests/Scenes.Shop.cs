@@ -42,15 +42,17 @@ static partial class Scenes
         return b;
     }
 
+    static SliderShowEffectUI ShopSlider(Transform parent, string name)
+    {
+        SliderShowEffectUI s = ShopPart<SliderShowEffectUI>(parent, name);
+        s.lightgezi = ShopParts<UISprite>(s.transform, "cell", 10);
+        s.nextlightgezi = ShopParts<UISprite>(s.transform, "next", 10);
+        return s;
+    }
+
     static SliderShowEffectUI[] ShopSliders(Transform parent, string name)
     {
-        SliderShowEffectUI[] sliders = ShopParts<SliderShowEffectUI>(parent, name, 3);
-        foreach (SliderShowEffectUI s in sliders)
-        {
-            s.lightgezi = ShopParts<UISprite>(s.transform, "cell", 10);
-            s.nextlightgezi = ShopParts<UISprite>(s.transform, "next", 10);
-        }
-        return sliders;
+        return new SliderShowEffectUI[] { ShopSlider(parent, name + 0), ShopSlider(parent, name + 1), ShopSlider(parent, name + 2) };
     }
 
     // The MainMenu root with what its Awake, Start and Update read, its notice prefab and its two
@@ -175,5 +177,29 @@ static partial class Scenes
         s.weaponUpdateOrEquipControlTv = ShopTV(ShopObj(t, "weaponUpdateOrEquip"), 2, 2);
         s.weaponUpdateOrEquipControl = s.weaponUpdateOrEquipControlTv.gameObject;
         return s;
+    }
+
+    // The achievement row prefab that MainMenu's Awake makes one row of per achievement.
+    public static void ShopAchievements(MainMenu menu)
+    {
+        GameObject holder = new GameObject("prefabs");
+        holder.SetActive(false);
+        AchievementUI row = ShopPart<AchievementUI>(holder.transform, "AchieveObj");
+        row.gameObject.AddComponent<TweenScale>();
+        Transform t = row.transform;
+        row.takeBtn = ShopPart<TVBtn>(t, "takeBtn");
+        row.takeBtn.gameObject.AddComponent<UISprite>();
+        row.takeBtn.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(row, "takeReward"));
+        ShopPart<UISprite>(row.takeBtn.transform, "choose");
+        ShopPart<UILabel>(row.takeBtn.transform, "stateLabel");
+        row.titleLabel = ShopPart<UILabel>(t, "titleLabel");
+        row.noteLabel = ShopPart<UILabel>(t, "noteLabel");
+        row.btnSateLabel = ShopPart<UILabel>(t, "btnSateLabel");
+        row.progressLabel = ShopPart<UILabel>(t, "progressLabel");
+        row.rewardCount = ShopPart<UILabel>(t, "rewardCount");
+        row.coinJewelSprite = ShopPart<UISprite>(t, "coinJewelSprite");
+        row.takeRewardSprite = ShopObj(t, "takeRewardSprite");
+        row.progressSlider = ShopSlider(t, "progressSlider");
+        menu.AchieveObj = row.gameObject;
     }
 }

@@ -77,4 +77,30 @@ public class ShopTests : IDisposable
         Reload();
         Assert.Equal(rmb + 40, Global.savedata.account.rmb);
     }
+
+    [Fact]
+    public void FinishedAchievementPaysOnceAndAnUnfinishedOneIsRefused()
+    {
+        Fresh();
+        Global.savedata.InputScore(5, 100, 3); // five levels cleared: "Explorer" (5) is done, "Wolf hunter" (1) not
+        MainMenu menu = Scenes.ShopMenu();
+        Scenes.ShopAchievements(menu);
+        menu.gameObject.SetActive(true);
+        Engine.Frame();
+        GameObject explorer = null, wolves = null;
+        foreach (AchievementUI a in menu.AchieveList.GetComponentsInChildren<AchievementUI>())
+        {
+            if (a.achieveInfo.id == 5) explorer = a.takeBtn.gameObject;
+            if (a.achieveInfo.id == 1) wolves = a.takeBtn.gameObject;
+        }
+        int coin = Global.savedata.account.coin, rmb = Global.savedata.account.rmb;
+
+        explorer.SendMessage("OnClick");
+        Engine.Frames(60);
+        explorer.SendMessage("OnClick");
+        wolves.SendMessage("OnClick");
+        Reload();
+        Assert.Equal(rmb + 30, Global.savedata.account.rmb);
+        Assert.Equal(coin, Global.savedata.account.coin);
+    }
 }
