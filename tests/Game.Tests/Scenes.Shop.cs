@@ -34,6 +34,12 @@ static partial class Scenes
         return tv;
     }
 
+    static TVBtn ShopTVBtn(GameObject go)
+    {
+        ShopPart<UISprite>(go.transform, "choose");
+        return go.AddComponent<TVBtn>();
+    }
+
     static UIButton ShopButton(Transform parent, string name, MonoBehaviour target, string method)
     {
         UIButton b = ShopPart<UIButton>(parent, name);
@@ -201,5 +207,63 @@ static partial class Scenes
         row.takeRewardSprite = ShopObj(t, "takeRewardSprite");
         row.progressSlider = ShopSlider(t, "progressSlider");
         menu.AchieveObj = row.gameObject;
+    }
+
+    // The lucky-draw panel with two cards in MainMenu's card grid; each card's tweens report their
+    // end to it as the scene wires them.
+    public static void ShopCards(MainMenu menu)
+    {
+        GameObject panel = ShopObj(menu.transform, "LuckyDrawPanel");
+        panel.SetActive(false);
+        Transform t = panel.transform;
+        menu.LuckyDrawPanel = panel;
+        menu.startBtn = ShopButton(t, "startBtn", menu, "StartLuckyDrawGameBtn");
+        menu.startBtn.gameObject.AddComponent<UISprite>();
+        ShopTV(panel, 1, 1).buttons[0] = ShopTVBtn(menu.startBtn.gameObject);
+        menu.shuffleBtn = ShopButton(t, "shuffleBtn", menu, "ShuffleBtn");
+        menu.shuffleBtn.gameObject.AddComponent<UISprite>();
+        menu.shufflePriceLabel = ShopPart<UILabel>(t, "shufflePriceLabel");
+        ShopObj(menu.shufflePriceLabel.transform, "coinSprite");
+        menu.freeShuffeObj = ShopPart<UISprite>(t, "freeShuffeObj");
+        menu.takeNumLabel = ShopPart<UILabel>(t, "takeNumLabel");
+        menu.luckynotelabel = ShopPart<UILabel>(t, "luckynotelabel");
+        menu.startPlayBtn = ShopTV(ShopObj(t, "startPlayBtn"), 2, 2).gameObject;
+        menu.startPlayBtn.SetActive(false);
+        menu.leadfoolish_1Panel = ShopObj(t, "leadfoolish-1");
+        menu.leadfoolish_2Panel = ShopObj(t, "leadfoolish-2");
+        menu.leadfoolish_3Panel = ShopObj(t, "leadfoolish-3");
+        menu.leadfoolish_4Panel = ShopObj(t, "leadfoolish-4");
+        menu.leadfoolish_5Panel = ShopObj(t, "leadfoolish-5");
+        menu.leadfoolish_6Panel = ShopObj(t, "leadfoolish-6");
+        menu.leadfoolish_7Panel = ShopObj(t, "leadfoolish-7");
+        menu.leadfoolish_8Panel = ShopObj(t, "leadfoolish-8");
+        menu.cardGrid.transform.parent = t;
+        for (int i = 0; i < 2; i++)
+        {
+            CardUI card = ShopPart<CardUI>(menu.cardGrid.transform, "card" + i);
+            Transform c = card.transform;
+            c.gameObject.AddComponent<BoxCollider>();
+            c.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(card, "OnClickTakeReward"));
+            card.iconSpirte = ShopPart<UISprite>(c, "iconSpirte");
+            card.backSprite = ShopPart<UISprite>(c, "backSprite");
+            card.rectBackground = ShopPart<UISprite>(c, "rectBackground");
+            card.getEffectSprite = ShopPart<UISprite>(c, "getEffectSprite");
+            card.lockSprite = ShopObj(c, "lockSprite");
+            card.effect = ShopObj(c, "effect");
+            card.valueLabel = ShopPart<UILabel>(c, "valueLabel");
+            card.infoTrans = ShopObj(c, "info").transform;
+            card.weaponSpineAnima = ShopPart<SkeletonAnimation>(c, "weapon");
+            card.robotSpineAnima = ShopPart<SkeletonAnimation>(c, "robot");
+            card.playersSpineAnimaArr = new SkeletonAnimation[0];
+            card.petsSpineAnimaArr = new SkeletonAnimation[0];
+            card.tweenrotation = card.infoTrans.gameObject.AddComponent<TweenRotation>();
+            card.tweenrotation.duration = 0.3f;
+            card.tweenrotation.enabled = false;
+            card.tweenrotation.onFinished.Add(new EventDelegate(card, "RefreshStateWhenRotationFinish"));
+            card.tweenposition = c.gameObject.AddComponent<TweenPosition>();
+            card.tweenposition.duration = 0.3f;
+            card.tweenposition.enabled = false;
+            card.tweenposition.onFinished.Add(new EventDelegate(card, "Finish"));
+        }
     }
 }

@@ -103,4 +103,33 @@ public class ShopTests : IDisposable
         Assert.Equal(rmb + 30, Global.savedata.account.rmb);
         Assert.Equal(coin, Global.savedata.account.coin);
     }
+
+    [Fact]
+    public void FreeDrawAddsItsRewardsAndTheNextDrawThatDayIsCharged()
+    {
+        Fresh();
+        Global.savedata.SetAccountRandomRewardIdList("1,2"); // a pool of 7500 and 20000 coins
+        MainMenu menu = Scenes.ShopMenu();
+        Scenes.ShopCards(menu);
+        menu.gameObject.SetActive(true);
+        Engine.Frame();
+        GameObject card0 = menu.cardsList[0].gameObject, card1 = menu.cardsList[1].gameObject;
+
+        menu.OpenLuckyDrawPanel();
+        menu.startBtn.SendMessage("OnClick");
+        Engine.Frames(180); // the cards turn, gather and deal out
+        card0.SendMessage("OnClick");
+        card1.SendMessage("OnClick");
+        Engine.Frames(60);
+        Assert.Equal(2000 + 7500 + 20000, Global.savedata.account.coin);
+        Assert.Equal(10, Global.savedata.account.rmb);
+
+        card0.SendMessage("OnClick"); // the round is over: back to the start button
+        menu.startBtn.SendMessage("OnClick");
+        Engine.Frames(180);
+        card0.SendMessage("OnClick");
+        Reload();
+        Assert.Equal(5, Global.savedata.account.rmb);
+        Assert.True(Global.savedata.account.coin > 29500);
+    }
 }
