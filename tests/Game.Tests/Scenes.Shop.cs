@@ -179,7 +179,6 @@ static partial class Scenes
         s.buyBulletBtn = ShopButton(t, "buyBulletBtn", s, "BuyBullet");
         s.weaponListControlTv = ShopTV(ShopObj(t, "WeaponList"), 1, 1);
         s.weaponbuycontrolTv = ShopTV(ShopObj(t, "weaponbuy"), 2, 1);
-        s.weaponUnlickControlTv = ShopTV(ShopObj(t, "weaponUnlock"), 1, 1);
         s.weaponUpdateOrEquipControlTv = ShopTV(ShopObj(t, "weaponUpdateOrEquip"), 2, 2);
         s.weaponUpdateOrEquipControl = s.weaponUpdateOrEquipControlTv.gameObject;
         return s;
