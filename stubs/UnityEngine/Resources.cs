@@ -26,15 +26,19 @@ namespace UnityEngine
             return assets.TryGetValue(path, out asset) ? asset : null;
         }
 
+        // A component type gives that component of a prefab (a GameObject asset), as in Unity.
         public static Object Load(string path, Type systemTypeInstance)
         {
             Object asset = Load(path);
+            GameObject prefab = asset as GameObject;
+            if (prefab != null && typeof(Component).IsAssignableFrom(systemTypeInstance))
+                return prefab.components.Find(c => systemTypeInstance.IsInstanceOfType(c));
             return asset != null && systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
         }
 
         public static T Load<T>(string path) where T : Object
         {
-            return Load(path) as T;
+            return Load(path, typeof(T)) as T;
         }
 
         public static Object[] LoadAll(string path)
