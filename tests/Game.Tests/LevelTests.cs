@@ -4,12 +4,21 @@ using Xunit;
 // The level scene's jobs, played from its scripts with the prefabs handed over.
 public class LevelTests
 {
-    static GameControl Play(GameMode mode, int level)
+    static GameControl Play(GameMode mode, int level, MapType map = MapType.DOWN)
     {
         GameManager.gamemode = mode;
         GameManager.currentLevel = level;
-        GameManager.maptype = MapType.DOWN;
+        GameManager.maptype = map;
+        GameManager.Reload(); // as scene Loading does before the level
         return Scenes.Level();
+    }
+
+    // The player's shot as the shoot animation's event fires it, and its hit as physics would send it.
+    static void Hit(MonsterFather m)
+    {
+        GameManager.playerObj.GetComponent<Shoot>().shoot();
+        Scenes.LevelShot.last.SendMessage("OnTriggerEnter2D", m.GetComponent<Collider2D>());
+        Engine.Frame();
     }
 
     [Fact]
@@ -22,14 +31,8 @@ public class LevelTests
         Engine.Frames(600);
         Assert.Equal(3, GameControl.monsters.Count); // level 1's schedule: three monster_wolf01, all walked in
 
-        Shoot gun = GameManager.playerObj.GetComponent<Shoot>();
         foreach (MonsterFather m in GameControl.monsters.ToArray())
-            for (int i = 0; i < 2; i++)
-            {
-                gun.shoot(); // as the shoot animation's event calls it
-                Scenes.Fired.last.SendMessage("OnTriggerEnter2D", m.GetComponent<Collider2D>());
-                Engine.Frame();
-            }
+            while (m.hp > 0) Hit(m);
         Engine.Frames(1200);
 
         Assert.Equal(GameResult.WIN, GameManager.gameresult);
@@ -37,5 +40,91 @@ public class LevelTests
         NewProcess.Forget();
         Global.CheckInfo();
         Assert.Equal(gc.totalPoint, Global.savedata.getLevel(1).score);
+    }
+
+    [Fact]
+    public void LocalFightLoadsItsPvpRowAndSpawnsMonsters()
+    {
+        NewProcess.Start();
+        Scenes.LevelPrefabs("monster_wolf01", "monster_wolf02");
+        GameManager.pvpCurrentScene = 2; // as MainMenu.OpenLocalPVPReadyPanel sets it
+        Play(GameMode.LOCALFLGHT, 1);
+        Engine.Frames(600);
+        Assert.NotEmpty(GameControl.monsters);
+        Assert.All(GameControl.monsters, m => Assert.True(m.monstertype == MonsterType.FLGHTUP || m.monstertype == MonsterType.FLGHTDOWN));
+    }
+
+    [Fact]
+    public void InfiniteGameOverShowsTheScoreAndSavesTheBest()
+    {
+        NewProcess.Start();
+        Scenes.LevelPrefabs("monster_wolf01", "monster_wolf02");
+        GameControl gc = Play(GameMode.INFINITE, 1);
+        MonsterFather m = null;
+        for (int i = 0; i < 1200 && m == null; i++, Engine.Frame())
+            m = GameControl.monsters.Find(x => x && x.path == MovePath.Move2);
+        while (m.hp > 0) Hit(m);
+        gc.playership.LoseHp(10000); // a monster's shot sinks the ship
+        Engine.Frames(2);
+        UIControl ui = GameObject.FindWithTag("UIControl").GetComponent<UIControl>();
+        ui.No(); // the relive panel's "no"
+        Engine.Frames(240);
+
+        Assert.True(ui.infiniteGamePanel.gameObject.activeSelf);
+        Assert.True(gc.totalPoint > 0);
+        Assert.Equal(gc.totalPoint.ToString(), ui.infiniteGamePanel.pointLabel.text);
+        NewProcess.Forget();
+        Global.CheckInfo();
+        Assert.Equal(gc.totalPoint, Global.savedata.getchallengedata(1).score);
+    }
+
+    [Fact]
+    public void AiFightRoundRunsOutOfTimeAndTheResultPanelShowsTheDraw()
+    {
+        NewProcess.Start();
+        Scenes.LevelPrefabs("monster_wolf01", "monster_wolf02");
+        GameManager.pvpCurrentScene = 1;
+        Play(GameMode.AIFLGHT, 1); // an 80 s round
+        Engine.Frames(86 * 60);
+
+        PVPNetGameOverPanel panel = GameObject.FindWithTag("UIControl").GetComponent<UIControl>().pveNetGamePanel;
+        Assert.True(panel.gameObject.activeSelf);
+        Assert.True(panel.drawObj.activeSelf);
+        Assert.False(panel.loseObj.activeSelf || panel.winInfo.activeSelf);
+    }
+
+    [Fact]
+    public void TryRoleGoesThroughLoadingToTheTryScene()
+    {
+        NewProcess.Start();
+        Scenes.LevelPrefabs("monster_wolf01");
+        Play(GameMode.NORMAL, 3); // level 3 lends its prop weapon
+        Engine.Frames(60);
+        UIControl ui = GameObject.FindWithTag("UIControl").GetComponent<UIControl>();
+        ui.tryrole();
+        Engine.Frames(30);
+        ui.GotoTryRole();
+        Engine.Frame();
+        Assert.Equal("Loading", Application.loadedLevelName);
+        Scenes.LevelLoading();
+        Engine.Frames(600);
+        Assert.Equal("tryrole0" + (GameManager.tryroleid - 1), Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void LevelNamingAnAirshipSpawnsAShipMonsterWithItsConfigRow()
+    {
+        NewProcess.Start();
+        Transform holder = Scenes.LevelPrefabs();
+        ShipMonster prefab = Scenes.LevelMonster<ShipMonster>("monster_ship03", MonsterName.monster_ship03, holder);
+        prefab.shipsAnimation = new SkeletonAnimation[0];
+        prefab.captainPos = prefab.transform.FindChild("head");
+        Scenes.LevelMonster<NormalMonster>("monster_captain02", MonsterName.monster_ship01, holder); // the ship's captain
+        Play(GameMode.NORMAL, 10, MapType.BOSS); // level 10's MonsterOrder names monster_ship03
+        Engine.Frames(300);
+
+        ShipMonster ship = (ShipMonster)GameControl.monsters.Find(m => m is ShipMonster);
+        Assert.Equal("monster_ship03", ship.info.monsterName);
+        Assert.Equal(6, ship.info.monsterID);
     }
 }

@@ -6,85 +6,91 @@ using UnityEngine;
 static partial class Scenes
 {
     // Stands for physics: the bullet last fired, so that a test can send it the hit.
-    public class Fired : MonoBehaviour
+    public class LevelShot : MonoBehaviour
     {
         public static GameObject last;
         void OnEnable() { last = gameObject; }
     }
 
-    static Transform Node(string name, Transform parent)
+    static Transform LevelNode(string name, Transform parent)
     {
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent);
         return go.transform;
     }
 
-    static T Part<T>(string name, Transform parent) where T : Component
+    static T LevelPart<T>(string name, Transform parent) where T : Component
     {
-        return Node(name, parent).gameObject.AddComponent<T>();
+        return LevelNode(name, parent).gameObject.AddComponent<T>();
     }
 
     // A panel that takes the remote's control when it opens.
-    static GameObject Panel(string name, Transform parent)
+    static GameObject LevelPanel(string name, Transform parent)
     {
-        ControlUITV tv = Part<ControlUITV>(name, parent);
+        ControlUITV tv = LevelPart<ControlUITV>(name, parent);
         tv.XCount = tv.YCount = 1;
         tv.buttons = new TVBtn[0];
         tv.gameObject.SetActive(false);
         return tv.gameObject;
     }
 
-    static GameMissionUI Mission(string name, Transform parent)
+    static GameMissionUI LevelMission(string name, Transform parent)
     {
-        GameMissionUI m = Part<GameMissionUI>(name, parent);
-        m.note = Part<UILabel>("note", m.transform);
-        m.progress = Part<UILabel>("progress", m.transform);
-        m.icon = Part<UISprite>("icon", m.transform);
+        GameMissionUI m = LevelPart<GameMissionUI>(name, parent);
+        m.note = LevelPart<UILabel>("note", m.transform);
+        m.progress = LevelPart<UILabel>("progress", m.transform);
+        m.icon = LevelPart<UISprite>("icon", m.transform);
         return m;
     }
 
     // A floating label prefab (points, coins, combo) with its label child.
-    static GameObject Floating(string name, string label, Transform holder)
+    static GameObject LevelFloating(string name, string label, Transform holder)
     {
-        Transform t = Node(name, holder);
-        Part<UILabel>(label, t);
+        Transform t = LevelNode(name, holder);
+        LevelPart<UILabel>(label, t);
         return t.gameObject;
     }
 
     // A skeleton whose data holds each named animation, 1 s long.
-    static SkeletonAnimation Skeleton(string name, Transform parent, params string[] animations)
+    static SkeletonAnimation LevelSkeleton(string name, Transform parent, params string[] animations)
     {
-        SkeletonAnimation sa = Part<SkeletonAnimation>(name, parent);
+        SkeletonAnimation sa = LevelPart<SkeletonAnimation>(name, parent);
         sa.skeletonDataAsset = new SkeletonDataAsset();
         foreach (string a in animations)
             sa.skeletonDataAsset.GetSkeletonData().animations.Add(new Spine.Animation(a, new List<Spine.Timeline>(), 1));
+        sa.loop = true;
         sa.AnimationName = animations[0];
         sa.Reset();
         return sa;
     }
 
+    // A monster prefab handed over under its name, with the parts that its scripts find.
+    public static T LevelMonster<T>(string name, MonsterName monstername, Transform holder) where T : MonsterFather
+    {
+        T m = LevelPart<T>(name, holder);
+        m.monstername = monstername;
+        m.gameObject.AddComponent<Rigidbody2D>();
+        m.gameObject.AddComponent<Collider2D>();
+        m.skeletonAnimation = LevelSkeleton("spine", m.transform, "idle", "run", "hurt", "hurt_front", "attack", "balloon_dead01", "dead_fall");
+        LevelNode("head", m.transform);
+        m.groundcheck = LevelNode("groundcheck", m.transform);
+        m.balloonPos = LevelNode("balloonPos", m.transform);
+        m.pointInitTrans = LevelNode("point", m.transform);
+        m.shadow = LevelPart<SpriteRenderer>("shadow", m.transform);
+        Resources.SetAsset("Prefabs/" + name, m.gameObject);
+        return m;
+    }
+
     // Hands over the monster, balloon and bullet prefabs that a level loads, before Global reads its tables.
-    public static void LevelPrefabs(params string[] monsters)
+    public static Transform LevelPrefabs(params string[] monsters)
     {
         Transform holder = new GameObject("prefabs").transform;
         holder.gameObject.SetActive(false);
         foreach (string name in monsters)
-        {
-            NormalMonster m = Part<NormalMonster>(name, holder);
-            m.monstername = (MonsterName)System.Enum.Parse(typeof(MonsterName), name);
-            m.gameObject.AddComponent<Rigidbody2D>();
-            m.gameObject.AddComponent<Collider2D>();
-            m.skeletonAnimation = Skeleton("spine", m.transform, "idle", "run", "hurt", "hurt_front", "attack", "balloon_dead01", "dead_fall");
-            Node("head", m.transform);
-            m.groundcheck = Node("groundcheck", m.transform);
-            m.balloonPos = Node("balloonPos", m.transform);
-            m.pointInitTrans = Node("point", m.transform);
-            m.shadow = Part<SpriteRenderer>("shadow", m.transform);
-            Resources.SetAsset("Prefabs/" + name, m.gameObject);
-        }
+            LevelMonster<NormalMonster>(name, (MonsterName)System.Enum.Parse(typeof(MonsterName), name), holder);
         foreach (string name in new[] { "Balloon_red", "Balloon_blue", "Balloon_purple", "Balloon_bomb01" })
         {
-            Balloon b = Part<Balloon>(name, holder);
+            Balloon b = LevelPart<Balloon>(name, holder);
             b.gameObject.AddComponent<Rigidbody2D>();
             b.gameObject.AddComponent<Collider2D>();
             b.tag = "Balloon";
@@ -92,23 +98,45 @@ static partial class Scenes
         }
         foreach (string name in new[] { "MonsterHp", "ShipHp", "BalloonHp" })
         {
-            MonsterHp hp = Part<MonsterHp>(name, holder);
+            MonsterHp hp = LevelPart<MonsterHp>(name, holder);
             hp.isplayer = JoyControl.P1;
             hp.gameObject.AddComponent<UISlider>();
             Resources.SetAsset("Prefabs/" + name, hp.gameObject);
         }
-        Resources.SetAsset("Prefabs/CoinObj", Node("CoinObj", holder).gameObject);
-        Readygo go = Part<Readygo>("readygo", holder);
+        Resources.SetAsset("Prefabs/CoinObj", LevelNode("CoinObj", holder).gameObject);
+        Readygo go = LevelPart<Readygo>("readygo", holder);
         go.gameObject.AddComponent<AudioSource>();
         go.scale = new TweenScale[] { go.gameObject.AddComponent<TweenScale>() };
         go.scale[0].enabled = false;
         go.scale[0].onFinished.Add(new EventDelegate(go, "Go"));
         go.alpha = new TweenAlpha[0];
         Resources.SetAsset("Prefabs/UI/readygo", go.gameObject);
-        WeaponInit bullet = Part<WeaponInit>("shoot", holder);
+        WeaponInit bullet = LevelPart<WeaponInit>("shoot", holder);
         bullet.gameObject.AddComponent<Collider2D>();
-        bullet.gameObject.AddComponent<Fired>();
+        bullet.gameObject.AddComponent<LevelShot>();
         Resources.SetAsset("Prefabs/Bullet/shoot", bullet.gameObject);
+        return holder;
+    }
+
+    // A player with its role skeleton, gun and limits; player 1 rides its mount.
+    static void LevelPlayer(string name, string tag, JoyControl controller, Transform r)
+    {
+        Transform player = LevelNode(name, r);
+        player.tag = tag;
+        Shoot shoot = player.gameObject.AddComponent<Shoot>();
+        shoot.shootPos = LevelNode("shootPos", player);
+        PlayerAnimation anim = player.gameObject.AddComponent<PlayerAnimation>();
+        anim.controller = controller;
+        anim.roleSkeletons = new SkeletonAnimation[] { LevelSkeleton("role1", player, "idle", "shoot", "victory", "fail", "appear") };
+        anim.atlasAssets = new AtlasAsset[] { new AtlasAsset() };
+        anim.roleSkeletons[0].gameObject.AddComponent<AtlasRegionAttacher>().attachments = new[] { new AtlasRegionAttacher.SlotRegionPair() };
+        anim.roleSkeletons[0].gameObject.AddComponent<MeshRenderer>().material.color = Color.white; // a material of its own
+        player.gameObject.AddComponent<AudioSource>();
+        player.gameObject.AddComponent<PlayerAttribute>();
+        PlayerEventRecieve events = player.gameObject.AddComponent<PlayerEventRecieve>();
+        events.LimitUp = LevelNode("limitUp", r);
+        events.LimitDown = LevelNode("limitDown", r);
+        if (controller == JoyControl.P1) LevelPart<PlayerMount>("Mounts", player).controller = controller;
     }
 
     // The level scene: UIControl, GameControl, the player and the ship, built inactive and then woken together.
@@ -118,91 +146,136 @@ static partial class Scenes
         root.SetActive(false);
         Transform r = root.transform;
 
-        UIControl ui = Node("UIControl", r).gameObject.AddComponent<UIControl>();
+        UIControl ui = LevelNode("UIControl", r).gameObject.AddComponent<UIControl>();
         ui.tag = "UIControl";
         Transform u = ui.transform;
-        Node("Skills", u);
-        Part<UISprite>("shoot", u);
+        LevelNode("Skills", u);
+        LevelPart<UISprite>("shoot", u);
         ControlUITV tv = ui.gameObject.AddComponent<ControlUITV>();
         tv.XCount = tv.YCount = 1;
         tv.buttons = new TVBtn[0];
-        ui.timeLable = Part<UILabel>("time", u);
-        ui.coinNumberLabel = Part<UILabel>("coin", u);
-        ui.totalPointLabel = Part<UILabel>("point", u);
-        Part<UISprite>("icon", ui.totalPointLabel.transform);
-        ui.currentLevelLabel = Part<UILabel>("level", u);
-        ui.levelProgress = Part<LevelProgress>("progress", u);
+        ui.timeLable = LevelPart<UILabel>("time", u);
+        ui.coinNumberLabel = LevelPart<UILabel>("coin", u);
+        ui.totalPointLabel = LevelPart<UILabel>("point", u);
+        LevelPart<UISprite>("icon", ui.totalPointLabel.transform);
+        ui.currentLevelLabel = LevelPart<UILabel>("level", u);
+        ui.levelProgress = LevelPart<LevelProgress>("progress", u);
         ui.levelProgress.gameObject.AddComponent<UISprite>();
         ui.levelProgress.gameObject.AddComponent<UISlider>();
-        ui.levelProgress.bigCounts = new UISprite[] { Part<UISprite>("big", ui.levelProgress.transform) };
-        Transform missions = Node("missions", u);
-        ui.missionUI2 = Mission("mission2", missions);
-        ui.missionUI3 = Mission("mission3", missions);
-        ui.p2Obj = Node("p2", u).gameObject;
-        ui.bulletcountLabel1p = Part<UILabel>("bullet1p", u);
-        ui.bulletcountLabel2p = Part<UILabel>("bullet2p", u);
-        ui.leadfoolish = new GameObject[] { Node("lead", u).gameObject };
+        ui.levelProgress.bigCounts = new UISprite[4];
+        for (int i = 0; i < 4; i++) ui.levelProgress.bigCounts[i] = LevelPart<UISprite>("big", ui.levelProgress.transform);
+        Transform missions = LevelNode("missions", u);
+        ui.missionUI2 = LevelMission("mission2", missions);
+        ui.missionUI3 = LevelMission("mission3", missions);
+        ui.p2Obj = LevelNode("p2", u).gameObject;
+        ui.bulletcountLabel1p = LevelPart<UILabel>("bullet1p", u);
+        ui.bulletcountLabel2p = LevelPart<UILabel>("bullet2p", u);
+        ui.leadfoolish = new GameObject[] { LevelNode("lead", u).gameObject };
         ui.leadfoolish[0].SetActive(false);
-        ui.pauseBtn = Node("pause", u).gameObject;
-        ui.tryrolePanel = Panel("tryrole", u);
-        Transform labels = Node("labels", r);
+        ui.pauseBtn = LevelNode("pause", u).gameObject;
+        ui.tryrolePanel = LevelPanel("tryrole", u);
+        Transform t = ui.tryrolePanel.transform;
+        ui.weaponskeletonAnimation = LevelSkeleton("weapon", t, "w1");
+        ui.weaponNameLabel = LevelPart<UILabel>("name", t);
+        ui.priceTypeSprite = LevelPart<UISprite>("priceType", t);
+        ui.priceWeaponLabel = LevelPart<UILabel>("price", t);
+        UISprite[] cells = new UISprite[10];
+        for (int i = 0; i < 10; i++) cells[i] = LevelPart<UISprite>("cell", t);
+        ui.weaponsliders = new SliderShowEffectUI[3];
+        for (int i = 0; i < 3; i++)
+        {
+            ui.weaponsliders[i] = LevelPart<SliderShowEffectUI>("slider", t);
+            ui.weaponsliders[i].lightgezi = ui.weaponsliders[i].nextlightgezi = cells;
+        }
+        ui.showP1P2Sprite = LevelNode("p1p2", u).gameObject;
+        ui.totalPointLabelP1 = LevelPart<UILabel>("pointP1", u);
+        ui.totalPointLabelP2 = LevelPart<UILabel>("pointP2", u);
+        ui.PvpLocalPanel = LevelNode("pvpLocal", u).gameObject;
+        ui.PvpNetPanel = LevelNode("pvpNet", u).gameObject;
+        ui.p2relivePanel = LevelNode("p2relive", u).gameObject;
+        ui.singlerelivePanel = LevelPanel("singleRelive", u);
+        ui.doublerelivePanel = LevelPanel("doubleRelive", u);
+        ui.singleReliveHaveItemPanel = LevelPanel("singleReliveHaveItem", u);
+        ui.enterRelivePanel = LevelNode("enterRelive", u).gameObject;
+        ui.enterRechargePanel = LevelNode("enterRecharge", u).gameObject;
+        ui.loseGamePanel = LevelPanel("lose", u);
+        ui.infiniteGamePanel = LevelPanel("infiniteOver", u).AddComponent<InfiniteGameOverPanel>();
+        ui.infiniteGamePanel.pointLabel = LevelPart<UILabel>("point", ui.infiniteGamePanel.transform);
+        ui.infiniteGamePanel.coinLabel = LevelPart<UILabel>("coin", ui.infiniteGamePanel.transform);
+        ui.infiniteGamePanel.roleAddLabel = LevelPart<UILabel>("roleAdd", ui.infiniteGamePanel.transform);
+        ui.infiniteGamePanel.historyTotalPointLabel = LevelPart<UILabel>("history", ui.infiniteGamePanel.transform);
+        ui.pauseLead = LevelNode("pauseLead", u).gameObject;
+        ui.WarningBossCome = LevelNode("bossComing", u).gameObject;
+        ui.bossHP = LevelPart<MonsterHp>("bossHp", u);
+        ui.bossHP.bossHp = true;
+        ui.bossHP.headSprite = LevelPart<UISprite>("head", ui.bossHP.transform);
+        ui.bossHP.overlayEffect = LevelPart<UISprite>("effect", ui.bossHP.transform);
+        ui.pauseMenu = LevelNode("pauseMenu", u).gameObject;
+        ui.pausePVPNetPanel = LevelNode("pausePVPNet", u).gameObject;
+        PVPNetGameOverPanel pvp = LevelPanel("pvpNetOver", u).AddComponent<PVPNetGameOverPanel>();
+        pvp.integralLabel = LevelPart<UILabel>("integral", pvp.transform);
+        pvp.rankLabel = LevelPart<UILabel>("rank", pvp.transform);
+        pvp.lianShengLabel = LevelPart<UILabel>("lianSheng", pvp.transform);
+        pvp.winInfo = LevelNode("win", pvp.transform).gameObject;
+        pvp.loseOrDraw = LevelPanel("loseOrDraw", pvp.transform);
+        pvp.loseObj = LevelNode("lose", pvp.loseOrDraw.transform).gameObject;
+        pvp.drawObj = LevelNode("draw", pvp.loseOrDraw.transform).gameObject;
+        pvp.roleAnimaArr = pvp.petAnimaArr = new SkeletonAnimation[0];
+        pvp.carduiArr = new CardUI[0];
+        ui.pveNetGamePanel = pvp;
+        Transform labels = LevelNode("labels", r);
         labels.gameObject.SetActive(false);
-        ui.pointLabelObj = Floating("point", "label", labels);
-        ui.coinLabelObj = Floating("coin", "label", labels);
-        ui.comboLabelObj = Floating("combo", "Label", labels);
-        ui.PointLabelsTrans = Node("PointLabels", u);
-        ui.comboPos = Node("comboPos", u);
-        ui.winGame = Panel("win", u).AddComponent<winGamePanel>();
-        ui.winGame.pointLabel = Part<UILabel>("point", ui.winGame.transform);
-        ui.winGame.coinLabel = Part<UILabel>("coin", ui.winGame.transform);
+        ui.pointLabelObj = LevelFloating("point", "label", labels);
+        ui.coinLabelObj = LevelFloating("coin", "label", labels);
+        ui.comboLabelObj = LevelFloating("combo", "Label", labels);
+        ui.PointLabelsTrans = LevelNode("PointLabels", u);
+        ui.comboPos = LevelNode("comboPos", u);
+        ui.winGame = LevelPanel("win", u).AddComponent<winGamePanel>();
+        ui.winGame.pointLabel = LevelPart<UILabel>("point", ui.winGame.transform);
+        ui.winGame.coinLabel = LevelPart<UILabel>("coin", ui.winGame.transform);
         ui.winGame.missions = new GameMissionUI[3];
         ui.winGame.stars = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
-            ui.winGame.missions[i] = Mission("mission", ui.winGame.transform);
-            ui.winGame.stars[i] = Node("star", ui.winGame.transform).gameObject;
+            ui.winGame.missions[i] = LevelMission("mission", ui.winGame.transform);
+            ui.winGame.stars[i] = LevelNode("star", ui.winGame.transform).gameObject;
         }
 
-        GameControl gc = Part<GameControl>("GameControl", r);
+        GameControl gc = LevelPart<GameControl>("GameControl", r);
         gc.tag = "GameControl";
-        gc.initPos = Node("initPos", r);
+        gc.initPos = LevelNode("initPos", r);
         gc.initPos.position = new Vector3(10, -2);
-        gc.initPosDown = Node("initPosDown", r);
-        gc.monsterPoints = new Transform[] { Node("monsterPoint", r) };
+        gc.initPosDown = LevelNode("initPosDown", r);
+        gc.monsterPoints = new Transform[] { LevelNode("monsterPoint", r) };
         gc.monsterPoints[0].position = new Vector3(0, -2);
         gc.balloonPoints = new Transform[3];
         for (int i = 0; i < 3; i++)
         {
-            gc.balloonPoints[i] = Node("balloonPoint", r);
+            gc.balloonPoints[i] = LevelNode("balloonPoint", r);
             gc.balloonPoints[i].position = new Vector3(i * 3, -5);
         }
-        gc.Scenes = new GameObject[] { Node("scene1", r).gameObject };
+        gc.Scenes = new GameObject[] { LevelNode("scene1", r).gameObject };
 
-        PlayerShip ship = Part<PlayerShip>("playership", r);
+        PlayerShip ship = LevelPart<PlayerShip>("playership", r);
         ship.tag = "PlayerShip";
-        Node("ship2", ship.transform);
-        Node("shootPos", ship.transform);
-        Node("head", ship.transform);
-        Skeleton("spine", ship.transform, "idle");
+        LevelNode("ship2", ship.transform);
+        LevelNode("shootPos", ship.transform);
+        LevelNode("head", ship.transform);
+        LevelSkeleton("spine", ship.transform, "idle");
 
-        Transform player = Node("player", r);
-        player.tag = "Player";
-        Shoot shoot = player.gameObject.AddComponent<Shoot>();
-        shoot.shootPos = Node("shootPos", player);
-        PlayerAnimation anim = player.gameObject.AddComponent<PlayerAnimation>();
-        anim.controller = JoyControl.P1;
-        anim.roleSkeletons = new SkeletonAnimation[] { Skeleton("role1", player, "idle", "shoot", "victory", "fail") };
-        anim.atlasAssets = new AtlasAsset[] { new AtlasAsset() };
-        anim.roleSkeletons[0].gameObject.AddComponent<AtlasRegionAttacher>().attachments = new[] { new AtlasRegionAttacher.SlotRegionPair() };
-        anim.roleSkeletons[0].gameObject.AddComponent<MeshRenderer>().material.color = Color.white; // a material of its own
-        player.gameObject.AddComponent<AudioSource>();
-        player.gameObject.AddComponent<PlayerAttribute>();
-        PlayerEventRecieve events = player.gameObject.AddComponent<PlayerEventRecieve>();
-        events.LimitUp = Node("limitUp", r);
-        events.LimitDown = Node("limitDown", r);
-        Part<PlayerMount>("Mounts", player).controller = JoyControl.P1;
-
+        LevelPlayer("player", "Player", JoyControl.P1, r);
+        LevelPlayer("player2p", "Player2P", JoyControl.P2, r);
         root.SetActive(true);
         return gc;
+    }
+
+    // Scene Loading as its script reads it: the bar, and the wolf that runs along it.
+    public static Loading LevelLoading()
+    {
+        Loading loading = new GameObject("Loading").AddComponent<Loading>();
+        loading.progressSlider = LevelPart<UISlider>("progress", loading.transform);
+        LevelPart<UISprite>("SpriteLoading", LevelNode("progress2", loading.transform));
+        LevelSkeleton("wolf", LevelNode("player", loading.transform), "run", "victory");
+        return loading;
     }
 }
