@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -13,23 +12,24 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            NewProcess.Forget();
-            Directory.Delete(dir, true);
+            NewProcess.End(dir);
+        }
+
+        // The menu with its reward panels, and a pet's shop entry if petId > 0. The jobs start from
+        // the panels the test opens, so MainMenu stays disabled: only its Awake runs, on waking.
+        static MainMenu Menu(int petId)
+        {
+            MainMenu menu = Scenes.MenuRewards(Scenes.Menu());
+            if (petId > 0) Scenes.MenuPet(menu, petId);
+            menu.enabled = false;
+            return Scenes.Wake(menu);
         }
 
         // A restart: the scene is gone and Global reads the save again when the menu wakes.
         static MainMenu Restart()
         {
-            Engine.Reset();
-            NewProcess.Forget();
-            return Scenes.RowsMenu();
-        }
-
-        // A player who has named himself, as the menu asks before anything else.
-        static void NamedPlayer()
-        {
-            Global.CheckInfo();
-            Global.savedata.inPutNickName("Piggy");
+            NewProcess.Restart();
+            return Menu(0);
         }
 
         static void Click(GameObject panel)
@@ -46,8 +46,8 @@ namespace Game.Tests
         [Fact]
         public void NewPlayerClaimsDayOneAndASecondClaimThatDayIsRefused()
         {
-            NamedPlayer();
-            MainMenu menu = Scenes.RowsMenu();
+            NewProcess.NamedPlayer();
+            MainMenu menu = Menu(0);
             menu.OpenDailyRewardPanel();
             Engine.Frames(10);
             Assert.Equal("签到", menu.dailyRewardPanel.transform.FindChild("Btn_takeReward").FindChild("Label").GetComponent<UILabel>().text);
@@ -69,14 +69,13 @@ namespace Game.Tests
         [Fact]
         public void PetUpgradeChargesItsCostAndRaisesTheLevelAndIsRefusedWithTooFewCoins()
         {
-            NamedPlayer();
+            NewProcess.NamedPlayer();
             Global.savedata.buyPet(1);
             Global.savedata.updateMoney(-1500, 0);
-            MainMenu menu = Scenes.RowsMenu();
-            RoleShop entry = Scenes.PetShopEntry(1);
-            ShopManager shop = entry.shopmanager;
+            MainMenu menu = Menu(1);
+            ShopManager shop = menu.shopmanager;
             Engine.Frame();
-            entry.OnClick();
+            shop.GetComponentInChildren<RoleShop>().OnClick();
             shop.OpenRoleLevelUpPanel();
             Assert.Equal("1000", shop.petupCostArr[0].text);
 
@@ -96,9 +95,9 @@ namespace Game.Tests
         [Fact]
         public void SevenThreeStarLevelsPayTheChapterTwentyStarBoxOnce()
         {
-            NamedPlayer();
+            NewProcess.NamedPlayer();
             for (int id = 1; id <= 7; id++) Global.savedata.InputScore(id, 1000, 3);
-            MainMenu menu = Scenes.RowsMenu();
+            MainMenu menu = Menu(0);
             menu.OpenStarBoxRewardPanel(new GameObject("1"));
             Engine.Frame();
             Assert.Equal("21/40", menu.currentLabel.text);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using GameServer;
 using GSDKUnityLib;
@@ -24,9 +23,7 @@ public class MenuTests : IDisposable
         GameManager.testMode = true;
         GameManager.unlocklevel = false;
         GameManager.IsInternalNetworkPlatform = true;
-        Engine.Reset();
-        NewProcess.Forget();
-        Directory.Delete(dir, true);
+        NewProcess.End(dir);
     }
 
     void StartServer(string cdKeys)
@@ -40,12 +37,6 @@ public class MenuTests : IDisposable
     static int Notes(MainMenu menu)
     {
         return menu.GetComponentsInChildren<Notice>().Length;
-    }
-
-    static void Reload()
-    {
-        Global.savedata = new Savedata();
-        Global.InitSaveData();
     }
 
     [Fact]
@@ -63,7 +54,7 @@ public class MenuTests : IDisposable
     [Fact]
     public void AccountShowsTheSaveAndARemoteKeyOpensTheNextButtonsPanel()
     {
-        MainMenu menu = Scenes.MainMenuScene();
+        MainMenu menu = Scenes.Wake(Scenes.Menu());
         Engine.Frame();
         AccountUI account = GameObject.Find("Account").GetComponent<AccountUI>();
         Assert.Equal(Global.savedata.account.coin.ToString(), account.coinLabel.text);
@@ -84,7 +75,7 @@ public class MenuTests : IDisposable
     {
         GameManager.testMode = false;
         GameManager.gamemode = GameMode.INFINITE;
-        MainMenu menu = Scenes.MainMenuScene();
+        MainMenu menu = Scenes.Wake(Scenes.Menu());
         Engine.Frame();
         menu.OpenChooseLevel();
         menu.levelBtns[1].SendMessage("OnClick");
@@ -102,21 +93,21 @@ public class MenuTests : IDisposable
     [Fact]
     public void InfiniteReadySpendsOneCount()
     {
-        MainMenu menu = Scenes.MainMenuScene();
+        MainMenu menu = Scenes.Wake(Scenes.Menu());
         Engine.Frame();
         int count = Global.savedata.account.infinitecount;
         menu.OpenInfiniteReadyPanel(1);
         Engine.Frames(30);
         Assert.Equal(GameMode.INFINITE, GameManager.gamemode);
         Assert.Equal("normal01", Application.loadedLevelName);
-        Reload();
+        NewProcess.Load();
         Assert.Equal(count - 1, Global.savedata.account.infinitecount);
     }
 
     [Fact]
     public void NicknameRefusesEmptyAndBannedNamesAndSavesAGoodOne()
     {
-        MainMenu menu = Scenes.MainMenuScene();
+        MainMenu menu = Scenes.Wake(Scenes.Menu());
         Engine.Frame();
         Assert.True(menu.creatNamePanel.activeSelf);
         menu.userNameInput.value = "";
@@ -128,14 +119,14 @@ public class MenuTests : IDisposable
         menu.userNameInput.value = "Ann";
         menu.TryCreatName();
         Assert.False(menu.creatNamePanel.activeSelf);
-        Reload();
+        NewProcess.Load();
         Assert.Equal("Ann", Global.savedata.account.nickname);
     }
 
     [Fact]
     public void NoticeShowsItsText()
     {
-        MainMenu menu = Scenes.MainMenuScene();
+        MainMenu menu = Scenes.Wake(Scenes.Menu());
         Engine.Frame();
         menu.Notice("hello");
         Engine.Frame();
@@ -150,7 +141,7 @@ public class MenuTests : IDisposable
         new GameObject("StartMenu").AddComponent<StartMenu>();
         Engine.Frame();
         ServerUrl.accountID = "";
-        MainMenu menu = Scenes.MainMenuScene();
+        MainMenu menu = Scenes.Wake(Scenes.Menu());
         typeof(MainMenu).GetMethod("checkUser", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, null);
         Assert.True(Engine.RunUntil(() => ServerUrl.accountID != "" && StartMenu.startLoading.Count == 0, 10));
         var tables = (Dictionary<string, List<Dictionary<string, string>>>)typeof(GameServerHost)
@@ -161,15 +152,14 @@ public class MenuTests : IDisposable
     [Fact]
     public void MusicLabelAfterARestartWithMusicOff()
     {
-        MainMenu menu = Scenes.MainMenuScene();
+        MainMenu menu = Scenes.Wake(Scenes.Menu());
         Engine.Frame();
         Assert.Equal("关闭音乐", menu.opencloseMusic.text);
         menu.MusicPlayOrStopBtn();
 
-        Engine.Reset();
-        NewProcess.Forget();
+        NewProcess.Restart();
         typeof(Music).GetField("canPlayMusic", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
-        menu = Scenes.MainMenuScene();
+        menu = Scenes.Wake(Scenes.Menu());
         Engine.Frame();
         Assert.Equal("开启音乐", menu.opencloseMusic.text);
     }
@@ -179,7 +169,7 @@ public class MenuTests : IDisposable
     {
         StartServer("GEMS=50");
         GameManager.IsInternalNetworkPlatform = false;
-        MainMenu menu = Scenes.MainMenuScene();
+        MainMenu menu = Scenes.Wake(Scenes.Menu());
         Engine.Frame();
         int rmb = Global.savedata.account.rmb;
         foreach (string code in new[] { "GEMS", "GEMS", "NOPE" })
@@ -191,7 +181,7 @@ public class MenuTests : IDisposable
             Assert.True(Engine.RunUntil(() => Notes(menu) > notes, 10));
             menu.CloseCdKeyPanel();
         }
-        Reload();
+        NewProcess.Load();
         Assert.Equal(rmb + 50, Global.savedata.account.rmb);
     }
 }

@@ -23,4 +23,32 @@ static class NewProcess
         Global.foodielocation = new FoodieLocation();
         Global.savedata = new Savedata();
     }
+
+    // What a restart does to Global: it reads both databases again.
+    public static void Load()
+    {
+        Forget();
+        Global.InitLocalDB();
+        Global.InitSaveData();
+    }
+
+    // A new player who has named himself, as the menu asks before anything else.
+    public static void NamedPlayer()
+    {
+        Global.CheckInfo();
+        Global.savedata.inPutNickName("tester");
+    }
+
+    // A restart: the scene is gone, and Global reads the save again when the game next asks.
+    public static void Restart()
+    {
+        Engine.Reset();
+        Forget();
+    }
+
+    public static void End(string dir)
+    {
+        Restart();
+        Directory.Delete(dir, true);
+    }
 }

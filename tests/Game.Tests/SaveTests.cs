@@ -8,28 +8,11 @@ using Xunit;
 // The config database and the player's save, through Global and Savedata.
 public class SaveTests : IDisposable
 {
-    string dir;
-
-    // A new process as far as Global is concerned, with an empty persistent folder.
-    void Fresh()
-    {
-        dir = NewProcess.Start();
-        Global.InitLocalDB();
-        Global.InitSaveData();
-    }
-
-    // What a restart does: Global reads both databases again.
-    static void Reload()
-    {
-        NewProcess.Forget();
-        Global.InitLocalDB();
-        Global.InitSaveData();
-    }
+    string dir = NewProcess.Start();
 
     public void Dispose()
     {
-        NewProcess.Forget();
-        Directory.Delete(dir, true);
+        NewProcess.End(dir);
     }
 
     static void Exec(string sql, params string[] args)
@@ -58,7 +41,7 @@ public class SaveTests : IDisposable
     [Fact]
     public void InitLocalDBFillsEveryTable()
     {
-        Fresh();
+        NewProcess.Load();
         foreach (FieldInfo f in typeof(FoodieLocation).GetFields())
         {
             // balloonsObj holds prefabs (none ship); the filter is the daily draw.
@@ -80,7 +63,7 @@ public class SaveTests : IDisposable
     [Fact]
     public void TemplateIsCopiedOnlyWhenNoSaveIsThere()
     {
-        Fresh();
+        NewProcess.Load();
         Assert.True(File.Exists(Path.Combine(dir, "SaveData.db")));
         Assert.Equal(2000, Global.savedata.account.coin);
         Assert.Equal(1, Global.savedata.GetFirstWeaponID());
@@ -88,7 +71,7 @@ public class SaveTests : IDisposable
         Assert.True(Global.savedata.GetWeaponUnlock(1));
 
         Global.savedata.updateMoney(-500, 5);
-        Reload();
+        NewProcess.Load();
         Assert.Equal(1500, Global.savedata.account.coin);
         Assert.Equal(15, Global.savedata.account.rmb);
     }
@@ -96,7 +79,7 @@ public class SaveTests : IDisposable
     [Fact]
     public void LoginDrawsFiveMissionsOncePerDay()
     {
-        Fresh();
+        NewProcess.Load();
         Global.Login();
         string drawn = Global.savedata.account.dailymission;
         Assert.Equal(5, new System.Collections.Generic.HashSet<string>(drawn.Split(',')).Count);
@@ -104,14 +87,14 @@ public class SaveTests : IDisposable
         Assert.Equal(5, Global.foodielocation.dailymissionsfilter.Count);
         Global.savedata.FinishMission(Global.foodielocation.dailymissionsfilter[0].id);
 
-        Reload();
+        NewProcess.Load();
         Global.Login();
         Assert.Equal(drawn, Global.savedata.account.dailymission);
         Assert.Equal(5, Global.foodielocation.dailymissionsfilter.Count);
         Assert.Single(Global.savedata.dailyachieveBag);
 
         Exec("UPDATE Account SET LoginTime=(?)", DateTime.Now.AddDays(-1).ToString());
-        Reload();
+        NewProcess.Load();
         Global.Login();
         Assert.Empty(Global.savedata.dailyachieveBag);
         Assert.Null(Read("SELECT * FROM DailyMissionBag", "ID"));
@@ -121,7 +104,7 @@ public class SaveTests : IDisposable
     [Fact]
     public void SavedataChangesSurviveAReload()
     {
-        Fresh();
+        NewProcess.Load();
         Savedata s = Global.savedata;
         s.buyWeapon(2);
         s.updateWeapon(2, 3);
@@ -131,7 +114,7 @@ public class SaveTests : IDisposable
         s.buyPet(3);
         s.usePet(3);
 
-        Reload();
+        NewProcess.Load();
         s = Global.savedata;
         Assert.Equal(3, s.getWeapon(2).level);
         Assert.Equal(300, s.getWeapon(2).bulletNumber);
@@ -149,10 +132,10 @@ public class SaveTests : IDisposable
     [Fact]
     public void OldSaveWithoutPetColumnLoadsTheDefaultPet()
     {
-        Fresh();
+        NewProcess.Load();
         Exec("UPDATE Account SET Mount=2,Coin=42");
         Exec("ALTER TABLE Account DROP COLUMN Pet");
-        Reload();
+        NewProcess.Load();
         Assert.Equal(0, Global.savedata.account.pet);
         Assert.Equal(2, Global.savedata.account.mount);
         Assert.Equal(42, Global.savedata.account.coin);

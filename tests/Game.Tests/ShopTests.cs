@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using GSDKUnityLib.Pay;
 using UnityEngine;
 using Xunit;
@@ -7,37 +6,20 @@ using Xunit;
 // The main menu's shops, paid packs, achievements and lucky draw, clicked as a player would.
 public class ShopTests : IDisposable
 {
-    string dir;
-
-    // A new player's start, named as the menu asks first.
-    void Fresh()
-    {
-        dir = NewProcess.Start();
-        Global.CheckInfo();
-        Global.savedata.inPutNickName("tester");
-    }
-
-    static void Reload()
-    {
-        NewProcess.Forget();
-        Global.InitLocalDB();
-        Global.InitSaveData();
-    }
+    string dir = NewProcess.Start();
 
     public void Dispose()
     {
-        NewProcess.Forget();
-        Directory.Delete(dir, true);
+        NewProcess.End(dir);
     }
 
     [Fact]
     public void BoughtWeaponIsPaidAndKeptAndOneTooDearIsRefused()
     {
-        Fresh();
+        NewProcess.NamedPlayer();
         Global.savedata.InputScore(4, 100, 3); // weapons up to level 5's are open
-        MainMenu menu = Scenes.ShopMenu();
-        ShopManager shop = Scenes.ShopWeapons(menu);
-        menu.gameObject.SetActive(true);
+        MainMenu menu = Scenes.Wake(Scenes.MenuShop(Scenes.Menu()));
+        ShopManager shop = menu.shopmanager;
         Engine.Frame();
 
         shop.SetWeapon(Global.foodielocation.getWeaponInfo(2)); // the weapon list's entry click
@@ -46,7 +28,7 @@ public class ShopTests : IDisposable
         shop.buyBtn.SendMessage("OnClick");
         Assert.True(menu.SelectRechargePanel.activeSelf);
 
-        Reload();
+        NewProcess.Load();
         Assert.Equal(2000 - 800, Global.savedata.account.coin);
         Assert.Equal(2, Global.savedata.getWeapon(2).id);
         Assert.Equal(0, Global.savedata.getWeapon(5).id);
@@ -55,9 +37,8 @@ public class ShopTests : IDisposable
     [Fact]
     public void DiamondPackGrantsNothingUnpaidAndItsDiamondsWhenPaid()
     {
-        Fresh();
-        MainMenu menu = Scenes.ShopMenu();
-        menu.gameObject.SetActive(true);
+        NewProcess.NamedPlayer();
+        MainMenu menu = Scenes.Wake(Scenes.Menu());
         Engine.Frame();
         menu.OpenRechargePanel();
         GameObject pack = menu.rechargeui.transform.FindChild("Buy1RMB").gameObject;
@@ -74,18 +55,16 @@ public class ShopTests : IDisposable
         pack.SendMessage("OnClick");
         ok.SendMessage("OnClick");
         Engine.Frames(2);
-        Reload();
+        NewProcess.Load();
         Assert.Equal(rmb + 40, Global.savedata.account.rmb);
     }
 
     [Fact]
     public void FinishedAchievementPaysOnceAndAnUnfinishedOneIsRefused()
     {
-        Fresh();
+        NewProcess.NamedPlayer();
         Global.savedata.InputScore(5, 100, 3); // five levels cleared: "Explorer" (5) is done, "Wolf hunter" (1) not
-        MainMenu menu = Scenes.ShopMenu();
-        Scenes.ShopAchievements(menu);
-        menu.gameObject.SetActive(true);
+        MainMenu menu = Scenes.Wake(Scenes.MenuAchievements(Scenes.Menu()));
         Engine.Frame();
         GameObject explorer = null, wolves = null;
         foreach (AchievementUI a in menu.AchieveList.GetComponentsInChildren<AchievementUI>())
@@ -99,7 +78,7 @@ public class ShopTests : IDisposable
         Engine.Frames(60);
         explorer.SendMessage("OnClick");
         wolves.SendMessage("OnClick");
-        Reload();
+        NewProcess.Load();
         Assert.Equal(rmb + 30, Global.savedata.account.rmb);
         Assert.Equal(coin, Global.savedata.account.coin);
     }
@@ -107,11 +86,9 @@ public class ShopTests : IDisposable
     [Fact]
     public void FreeDrawAddsItsRewardsAndTheNextDrawThatDayIsCharged()
     {
-        Fresh();
+        NewProcess.NamedPlayer();
         Global.savedata.SetAccountRandomRewardIdList("1,2"); // a pool of 7500 and 20000 coins
-        MainMenu menu = Scenes.ShopMenu();
-        Scenes.ShopCards(menu);
-        menu.gameObject.SetActive(true);
+        MainMenu menu = Scenes.Wake(Scenes.MenuCards(Scenes.Menu()));
         Engine.Frame();
         GameObject card0 = menu.cardsList[0].gameObject, card1 = menu.cardsList[1].gameObject;
 
@@ -128,7 +105,7 @@ public class ShopTests : IDisposable
         menu.startBtn.SendMessage("OnClick");
         Engine.Frames(180);
         card0.SendMessage("OnClick");
-        Reload();
+        NewProcess.Load();
         Assert.Equal(5, Global.savedata.account.rmb);
         Assert.True(Global.savedata.account.coin > 29500);
     }
