@@ -106,7 +106,7 @@ public class LevelTests
         ui.GotoTryRole();
         Engine.Frame();
         Assert.Equal("Loading", Application.loadedLevelName);
-        Scenes.LevelLoading();
+        Scenes.MenuLoading();
         Engine.Frames(600);
         Assert.Equal("tryrole0" + (GameManager.tryroleid - 1), Application.loadedLevelName);
     }

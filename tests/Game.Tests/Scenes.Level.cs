@@ -268,14 +268,4 @@ static partial class Scenes
         root.SetActive(true);
         return gc;
     }
-
-    // Scene Loading as its script reads it: the bar, and the wolf that runs along it.
-    public static Loading LevelLoading()
-    {
-        Loading loading = new GameObject("Loading").AddComponent<Loading>();
-        loading.progressSlider = LevelPart<UISlider>("progress", loading.transform);
-        LevelPart<UISprite>("SpriteLoading", LevelNode("progress2", loading.transform));
-        LevelSkeleton("wolf", LevelNode("player", loading.transform), "run", "victory");
-        return loading;
-    }
 }
