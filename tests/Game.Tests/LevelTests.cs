@@ -40,6 +40,7 @@ public class LevelTests
         NewProcess.Forget();
         Global.CheckInfo();
         Assert.Equal(gc.totalPoint, Global.savedata.getLevel(1).score);
+        Assert.True(Global.savedata.getLevel(1).stars > 0);
     }
 
     [Fact]
