@@ -7,10 +7,14 @@ using UnityEngine;
 // InitSaveData keep the full paths they build in place of the file names), and an empty persistent folder.
 static class NewProcess
 {
+    static string last;
+
+    // The previous test's folder goes, if its test left it.
     public static string Start()
     {
         Engine.Reset();
-        string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        if (last != null && Directory.Exists(last)) Directory.Delete(last, true);
+        string dir = last = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
         Forget();
         return dir;
