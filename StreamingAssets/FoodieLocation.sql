@@ -61,13 +61,15 @@ INSERT INTO Monster VALUES
 (5,'monster_ship02','m5',300,8,0.8,0.8,600,'pao03','hit','Balloon_red','Twin airship',0,1,'10,20','attack'),
 (6,'monster_ship03','m6',200,8,0.8,0.8,500,'pao02','hit','Balloon_red','Airship',0,1,'8,16','attack'),
 (7,'boss_airship01','m7',600,10,0.6,0.8,1200,'pao01','hit','Balloon_red','Sky fortress',0,1.5,'20,40','attack'),
-(8,'monster_captain02','m8',40,6,1,1,200,'bomb01','hit','Balloon_red','Airship captain',0,1,'3,6','attack');
+(8,'monster_captain02','m8',40,6,1,1,200,'bomb01','hit','Balloon_red','Airship captain',0,1,'3,6','attack'),
+(9,'monster_wolf04','m9',30,5,1,1,150,'call','hit','Balloon_red','Caller wolf',0,1,'3,6','attack'),
+(10,'monster_wolf05','m10',20,4,1.2,1,100,'beam01','hit','Balloon_red','Beam wolf',0,1,'2,5','attack');
 CREATE TABLE MonsterUpdate(ID INT,Level INT,Name TEXT,Hp INT,Att INT,Def INT,Speed REAL,BalloonSpeed REAL,Energy INT);
--- Levels 1-9 of each monster.
-WITH RECURSIVE lv(n) AS (SELECT 1 UNION ALL SELECT n+1 FROM lv WHERE n<9) INSERT INTO MonsterUpdate SELECT (ID-1)*9+n,n,Name,Hp+(n-1)*Hp/4,Att+n-1,n/3,Speed+n*0.05,BalloonSpeed,1+n/4 FROM Monster,lv;
+-- Levels 1-10 of each monster.
+WITH RECURSIVE lv(n) AS (SELECT 1 UNION ALL SELECT n+1 FROM lv WHERE n<10) INSERT INTO MonsterUpdate SELECT (ID-1)*10+n,n,Name,Hp+(n-1)*Hp/4,Att+n-1,n/3,Speed+n*0.05,BalloonSpeed,1+n/4 FROM Monster,lv;
 CREATE TABLE MonsterSkill(Monster TEXT,SkillName TEXT,Att REAL,Cd REAL);
 INSERT INTO MonsterSkill VALUES ('boss_dragon01','fire',15,5),('boss_dragon01','rush',20,8),('monster_ship01','bomb01',6,4),
-('monster_ship02','pao03',8,4),('monster_ship02','pao04',12,10),('monster_ship03','pao02',8,4),('boss_airship01','pao01',10,6);
+('monster_ship02','pao03',8,4),('monster_ship02','pao04',12,10),('monster_ship03','pao02',8,4),('boss_airship01','pao01',10,6),('monster_wolf04','call',0,10);
 CREATE TABLE Balloon(ID INT,Name TEXT,Hp INT,ChineseName TEXT,poAnim TEXT,flyAnim TEXT,PointValue INT,poSound TEXT,hitAnim TEXT,idleAnim TEXT,Combo INT,FollowLevel INT);
 INSERT INTO Balloon VALUES
 (1,'Balloon_red',1,'Red balloon','po','fly',10,'po','hit','idle',1,0),(2,'Balloon_blue',2,'Blue balloon','po','fly',20,'po','hit','idle',1,0),
@@ -93,7 +95,7 @@ INSERT INTO Level VALUES
 (17,4,8,'ALL','monster_wolf02*5@monster_wolf01*3','5',2,'1@3@5@7@2@4@6@3','4@6','2','2@3@4@5@7@8@10@11','Down',1,3,8,1000,2,'Balloon_red*5,Balloon_blue*3','null',2,'null',0,0,'12*1','null','1,3'),
 (18,4,9,'ALL','monster_wolf01*5@monster_wolf02*4','6',2,'1@2@3@4@5@6@7@2@5','5','2','2@3@4@5@6@8@9@10@12','Down',2,1,3200,9,2,'Balloon_red*5,Balloon_blue*4','null',1,'null',0,0,'null','6*1','1,3'),
 (19,1,10,'ALL','monster_wolf02*6@monster_wolf01*4','6',3,'1@3@5@7@2@4@6@1@3@5','5','2','2@3@4@5@6@7@8@9@10@12','Up',1,2,10,3500,1.5,'Balloon_blue*6,Balloon_red*4','null',2,'null',0,0,'15*1','null','1,3'),
-(20,2,1,'BOSS','boss_dragon01*1','6',3,'4','1','2','3','Boss',2,3,4000,1000,3,'Balloon_red*2','null',2,'1',0,0,'null','null','1,3');
+(20,2,1,'BOSS','boss_airship01*1','6',3,'4','1','2','3','Boss',2,3,4000,1000,3,'Balloon_red*2','null',2,'1',0,0,'null','null','1,3');
 CREATE TABLE MonsterGroup(ID INT,MonsterTotal INT,MonsterOrder TEXT,MonsterLevel INT,InitTime TEXT,Pos TEXT,Type TEXT,BalloonOrder TEXT,BalloonAssign TEXT);
 INSERT INTO MonsterGroup VALUES (1,3,'monster_wolf01*3',1,'0@1@2','1@2@3','Down','Balloon_red*3','null'),(2,2,'monster_wolf02*2',2,'0@1','2@4','Down','Balloon_blue*2','1*Balloon_bomb01');
 CREATE TABLE NewInfiniteLevel(ID INT,MonsterTotal INT,MonsterOrder TEXT,FirstSecond TEXT,BalloonOrder TEXT,ItemRandom TEXT,ItemRandomTime TEXT,GroupRandomTime TEXT,"Group" TEXT,Scene INT,TimeEnergy TEXT);

@@ -38,6 +38,7 @@ public class PlayerAnimation : MonoBehaviour {
 				roleSkeletons[i].gameObject.SetActive(false);
 			}
 		}
+		if(controller == JoyControl.P1) GameManager.nowRoleIDP1 = roleinfo.id; else GameManager.nowRoleIDP2 = roleinfo.id;
 		
 		shoot = GetComponent<Shoot>();
 		
@@ -137,6 +138,7 @@ public class PlayerAnimation : MonoBehaviour {
 		}
 		
 		if(GameManager.gamemode == GameMode.TRY){
+			changeRole(GameManager.tryroleid);
 			changeWeapon(GameManager.tryWeaponID,true);//试用武器
 		}
 		
@@ -230,6 +232,7 @@ public class PlayerAnimation : MonoBehaviour {
 				roleSkeletons[i].gameObject.SetActive(false);
 			}
 		}
+		if(controller == JoyControl.P1) GameManager.nowRoleIDP1 = id; else GameManager.nowRoleIDP2 = id;
 	}
 	
 	void HandleEvent (Spine.AnimationState state, int trackIndex, Spine.Event e) {

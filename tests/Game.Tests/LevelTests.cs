@@ -110,6 +110,29 @@ public class LevelTests
         Scenes.MenuLoading();
         Engine.Frames(600);
         Assert.Equal("tryrole0" + (GameManager.tryroleid - 1), Application.loadedLevelName);
+
+        Scenes.Level(); // the try scene
+        Engine.Frames(60);
+        PlayerAnimation player = GameManager.playerObj.GetComponent<PlayerAnimation>();
+        Assert.True(player.roleSkeletons[GameManager.tryroleid - 1].gameObject.activeSelf);
+        Assert.False(player.roleSkeletons[Global.savedata.account.role - 1].gameObject.activeSelf);
+
+        // The panel that the try scene opens when the round is over, and the prefab that Buy shows.
+        Resources.SetAsset("Prefabs/UI/buySuccess", new GameObject("buySuccess"));
+        GameObject panel = new GameObject("tryRoleGameOver");
+        panel.SetActive(false);
+        TryRoleGameOver over = panel.AddComponent<TryRoleGameOver>();
+        over.uicontrol = GameObject.FindWithTag("UIControl").GetComponent<UIControl>();
+        over.price = panel.AddComponent<UILabel>();
+        over.note = new GameObject("note").AddComponent<UILabel>();
+        panel.SetActive(true);
+        Role tried = Global.foodielocation.getRoleInfo(GameManager.tryroleid);
+        Assert.Equal("X " + tried.rPrice, over.price.text);
+        Assert.Equal(tried.note, over.note.text);
+
+        Global.savedata.updateMoney(0, tried.rPrice);
+        over.Buy();
+        Assert.Equal(tried.id, Global.savedata.getRole(tried.id).id);
     }
 
     [Fact]
@@ -127,5 +150,36 @@ public class LevelTests
         ShipMonster ship = (ShipMonster)GameControl.monsters.Find(m => m is ShipMonster);
         Assert.Equal("monster_ship03", ship.info.monsterName);
         Assert.Equal(6, ship.info.monsterID);
+    }
+
+    [Fact]
+    public void Level20SpawnsTheBossAirshipWithItsCaptainAndCrew()
+    {
+        NewProcess.Start();
+        Transform holder = Scenes.LevelPrefabs("monster_wolf01", "monster_wolf04", "monster_wolf05");
+        AirShipBoss prefab = Scenes.LevelMonster<AirShipBoss>("boss_airship01", MonsterName.boss_airship01, holder);
+        prefab.shipsAnimation = new SkeletonAnimation[0];
+        prefab.captainPos = prefab.transform.FindChild("head");
+        prefab.initmonsterPos = new Transform[2];
+        for (int i = 0; i < 2; i++)
+        {
+            prefab.initmonsterPos[i] = new GameObject("crewPos").transform;
+            prefab.initmonsterPos[i].SetParent(prefab.transform);
+            prefab.initmonsterPos[i].localPosition = new Vector3(i * 2 - 1, 0);
+        }
+        Scenes.LevelMonster<NormalMonster>("monster_captain01", MonsterName.monster_ship01, holder);
+        Play(GameMode.NORMAL, 20, MapType.BOSS);
+        Engine.Frames(300);
+
+        AirShipBoss boss = (AirShipBoss)GameControl.monsters.Find(m => m is AirShipBoss);
+        Assert.Equal("boss_airship01", boss.info.monsterName);
+        Assert.Equal("monster_ship01", GameControl.monsters.Find(m => m.monstername == MonsterName.monster_ship01).info.monsterName);
+        foreach (MonsterName crew in new[] { MonsterName.monster_wolf04, MonsterName.monster_wolf01 })
+        {
+            MonsterFather m = GameControl.monsters.Find(x => x.monstername == crew);
+            Assert.Equal(MonsterType.SHIPMEMBER, m.monstertype);
+            Assert.Equal(crew.ToString(), m.info.monsterName);
+            Assert.Equal(10, m.infoupdate.level);
+        }
     }
 }

@@ -127,10 +127,14 @@ static partial class Scenes
         shoot.shootPos = LevelNode("shootPos", player);
         PlayerAnimation anim = player.gameObject.AddComponent<PlayerAnimation>();
         anim.controller = controller;
-        anim.roleSkeletons = new SkeletonAnimation[] { LevelSkeleton("role1", player, "idle", "shoot", "victory", "fail", "appear") };
+        anim.roleSkeletons = new SkeletonAnimation[5]; // one a role of the config, in id order
+        for (int i = 0; i < 5; i++)
+        {
+            anim.roleSkeletons[i] = LevelSkeleton("role" + (i + 1), player, "idle", "shoot", "victory", "fail", "appear");
+            anim.roleSkeletons[i].gameObject.AddComponent<AtlasRegionAttacher>().attachments = new[] { new AtlasRegionAttacher.SlotRegionPair() };
+            anim.roleSkeletons[i].gameObject.AddComponent<MeshRenderer>().material.color = Color.white; // a material of its own
+        }
         anim.atlasAssets = new AtlasAsset[] { new AtlasAsset() };
-        anim.roleSkeletons[0].gameObject.AddComponent<AtlasRegionAttacher>().attachments = new[] { new AtlasRegionAttacher.SlotRegionPair() };
-        anim.roleSkeletons[0].gameObject.AddComponent<MeshRenderer>().material.color = Color.white; // a material of its own
         player.gameObject.AddComponent<AudioSource>();
         player.gameObject.AddComponent<PlayerAttribute>();
         PlayerEventRecieve events = player.gameObject.AddComponent<PlayerEventRecieve>();
@@ -173,6 +177,8 @@ static partial class Scenes
         ui.leadfoolish = new GameObject[] { LevelNode("lead", u).gameObject };
         ui.leadfoolish[0].SetActive(false);
         ui.pauseBtn = LevelNode("pause", u).gameObject;
+        ui.tween02 = LevelPart<TweenScale>("tween02", u);
+        ui.tween02.enabled = false;
         ui.tryrolePanel = LevelPanel("tryrole", u);
         Transform t = ui.tryrolePanel.transform;
         ui.weaponskeletonAnimation = LevelSkeleton("weapon", t, "w1");
