@@ -119,12 +119,12 @@ public class LevelTests
 
         // The panel that the try scene opens when the round is over, and the prefab that Buy shows.
         Resources.SetAsset("Prefabs/UI/buySuccess", new GameObject("buySuccess"));
-        GameObject panel = new GameObject("tryRoleGameOver");
-        panel.SetActive(false);
+        ui = GameObject.FindWithTag("UIControl").GetComponent<UIControl>(); // the try scene's
+        GameObject panel = Scenes.LevelPanel("tryRoleGameOver", ui.transform);
         TryRoleGameOver over = panel.AddComponent<TryRoleGameOver>();
-        over.uicontrol = GameObject.FindWithTag("UIControl").GetComponent<UIControl>();
-        over.price = panel.AddComponent<UILabel>();
-        over.note = new GameObject("note").AddComponent<UILabel>();
+        over.uicontrol = ui;
+        over.price = Scenes.LevelPart<UILabel>("price", panel.transform);
+        over.note = Scenes.LevelPart<UILabel>("note", panel.transform);
         panel.SetActive(true);
         Role tried = Global.foodielocation.getRoleInfo(GameManager.tryroleid);
         Assert.Equal("X " + tried.rPrice, over.price.text);
@@ -163,8 +163,7 @@ public class LevelTests
         prefab.initmonsterPos = new Transform[2];
         for (int i = 0; i < 2; i++)
         {
-            prefab.initmonsterPos[i] = new GameObject("crewPos").transform;
-            prefab.initmonsterPos[i].SetParent(prefab.transform);
+            prefab.initmonsterPos[i] = Scenes.LevelNode("crewPos", prefab.transform);
             prefab.initmonsterPos[i].localPosition = new Vector3(i * 2 - 1, 0);
         }
         Scenes.LevelMonster<NormalMonster>("monster_captain01", MonsterName.monster_ship01, holder);

@@ -12,20 +12,20 @@ static partial class Scenes
         void OnEnable() { last = gameObject; }
     }
 
-    static Transform LevelNode(string name, Transform parent)
+    public static Transform LevelNode(string name, Transform parent)
     {
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent);
         return go.transform;
     }
 
-    static T LevelPart<T>(string name, Transform parent) where T : Component
+    public static T LevelPart<T>(string name, Transform parent) where T : Component
     {
         return LevelNode(name, parent).gameObject.AddComponent<T>();
     }
 
     // A panel that takes the remote's control when it opens.
-    static GameObject LevelPanel(string name, Transform parent)
+    public static GameObject LevelPanel(string name, Transform parent)
     {
         ControlUITV tv = LevelPart<ControlUITV>(name, parent);
         tv.XCount = tv.YCount = 1;
@@ -127,7 +127,7 @@ static partial class Scenes
         shoot.shootPos = LevelNode("shootPos", player);
         PlayerAnimation anim = player.gameObject.AddComponent<PlayerAnimation>();
         anim.controller = controller;
-        anim.roleSkeletons = new SkeletonAnimation[5]; // one a role of the config, in id order
+        anim.roleSkeletons = new SkeletonAnimation[5]; // one for each role of the config, in id order
         for (int i = 0; i < 5; i++)
         {
             anim.roleSkeletons[i] = LevelSkeleton("role" + (i + 1), player, "idle", "shoot", "victory", "fail", "appear");
