@@ -73,7 +73,8 @@ INSERT INTO MonsterSkill VALUES ('boss_dragon01','fire',15,5),('boss_dragon01','
 CREATE TABLE Balloon(ID INT,Name TEXT,Hp INT,ChineseName TEXT,poAnim TEXT,flyAnim TEXT,PointValue INT,poSound TEXT,hitAnim TEXT,idleAnim TEXT,Combo INT,FollowLevel INT);
 INSERT INTO Balloon VALUES
 (1,'Balloon_red',1,'Red balloon','po','fly',10,'po','hit','idle',1,0),(2,'Balloon_blue',2,'Blue balloon','po','fly',20,'po','hit','idle',1,0),
-(3,'Balloon_bomb01',1,'Bomb balloon','po','fly',30,'boom','hit','idle',0,1),(4,'Balloon_purple',3,'Purple balloon','po','fly',30,'po','hit','idle',1,0);
+(3,'Balloon_bomb01',1,'Bomb balloon','po','fly',30,'boom','hit','idle',0,1),(4,'Balloon_purple',3,'Purple balloon','po','fly',30,'po','hit','idle',1,0),
+(5,'Balloon_ship',10,'Ship balloon','po','fly',50,'po','hit','idle',0,0);
 CREATE TABLE Level(ID INT,Scene INT,MonsterTotal INT,ClearCondition TEXT,MonsterOrder TEXT,MonsterLevel TEXT,BoomCount INT,Pos TEXT,Warning TEXT,FirstSecond TEXT,InitTime TEXT,Type TEXT,Mission2 INT,Mission3 INT,Target2 INT,Target3 INT,BalloonInterval REAL,BalloonOrder TEXT,BalloonAssign TEXT,GameReward INT,Obstacle TEXT,LeadWeapon INT,PropWeapon INT,TimeEnergy TEXT,MonsterEnergy TEXT,ItemsSell TEXT);
 INSERT INTO Level VALUES
 (1,1,3,'ALL','monster_wolf01*3','1',0,'1@3@5','3','2','2@4@6','Down',1,2,3,500,3,'Balloon_red*3','null',1,'null',0,0,'null','null','1,3'),

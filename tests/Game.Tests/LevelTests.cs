@@ -167,6 +167,9 @@ public class LevelTests
             prefab.initmonsterPos[i].localPosition = new Vector3(i * 2 - 1, 0);
         }
         Scenes.LevelMonster<NormalMonster>("monster_captain01", MonsterName.monster_ship01, holder);
+        Balloon shipBalloon = Scenes.LevelBalloon("Balloon_ship", holder);
+        shipBalloon.bname = BalloonName.Balloon_ship;
+        shipBalloon.skeletonAnim = Scenes.LevelSkeleton("spine", shipBalloon.transform, "idle", "hit", "bomb", "idle2", "po", "fly");
         Play(GameMode.NORMAL, 20, MapType.BOSS);
         Engine.Frames(300);
 
@@ -180,5 +183,21 @@ public class LevelTests
             Assert.Equal(crew.ToString(), m.info.monsterName);
             Assert.Equal(10, m.infoupdate.level);
         }
+
+        // The caller wolf calls a beam wolf, which rides down under a ship balloon until that balloon is popped.
+        Assert.True(Engine.RunUntil(() => GameControl.monsters.Exists(x => x.monstername == MonsterName.monster_wolf05), 60));
+        MonsterFather wolf = GameControl.monsters.Find(x => x.monstername == MonsterName.monster_wolf05);
+        Engine.Frames(2);
+        Balloon ship = wolf.transform.parent.GetComponent<Balloon>();
+        Assert.Equal(BalloonName.Balloon_ship, ship.bname);
+        Assert.Equal(BalloonType.SHIP, ship.btype);
+        Assert.Equal(RoleState.GOD, wolf.state);
+        ship.ShootBalloon(ship.hp / 2, 0, null, JoyControl.P1);
+        Assert.Equal("bomb", ship.skeletonAnim.state.GetCurrent(0).animation.name);
+        Assert.NotEqual("DEAD", wolf.tag);
+        ship.ShootBalloon(ship.hp, 0, null, JoyControl.P1);
+        Engine.Frames(2);
+        Assert.True(wolf.hp <= 0);
+        Assert.Equal("DEAD", wolf.tag);
     }
 }

@@ -52,7 +52,7 @@ static partial class Scenes
     }
 
     // A skeleton whose data holds each named animation, 1 s long.
-    static SkeletonAnimation LevelSkeleton(string name, Transform parent, params string[] animations)
+    public static SkeletonAnimation LevelSkeleton(string name, Transform parent, params string[] animations)
     {
         SkeletonAnimation sa = LevelPart<SkeletonAnimation>(name, parent);
         sa.skeletonDataAsset = new SkeletonDataAsset();
@@ -81,6 +81,17 @@ static partial class Scenes
         return m;
     }
 
+    // A balloon prefab handed over under its name.
+    public static Balloon LevelBalloon(string name, Transform holder)
+    {
+        Balloon b = LevelPart<Balloon>(name, holder);
+        b.gameObject.AddComponent<Rigidbody2D>();
+        b.gameObject.AddComponent<Collider2D>();
+        b.tag = "Balloon";
+        Resources.SetAsset("Prefabs/" + name, b.gameObject);
+        return b;
+    }
+
     // Hands over the monster, balloon and bullet prefabs that a level loads, before Global reads its tables.
     public static Transform LevelPrefabs(params string[] monsters)
     {
@@ -89,13 +100,7 @@ static partial class Scenes
         foreach (string name in monsters)
             LevelMonster<NormalMonster>(name, (MonsterName)System.Enum.Parse(typeof(MonsterName), name), holder);
         foreach (string name in new[] { "Balloon_red", "Balloon_blue", "Balloon_purple", "Balloon_bomb01" })
-        {
-            Balloon b = LevelPart<Balloon>(name, holder);
-            b.gameObject.AddComponent<Rigidbody2D>();
-            b.gameObject.AddComponent<Collider2D>();
-            b.tag = "Balloon";
-            Resources.SetAsset("Prefabs/" + name, b.gameObject);
-        }
+            LevelBalloon(name, holder);
         foreach (string name in new[] { "MonsterHp", "ShipHp", "BalloonHp" })
         {
             MonsterHp hp = LevelPart<MonsterHp>(name, holder);
