@@ -356,14 +356,17 @@ public class ControlUITV : MonoBehaviour
 			}
 		}
 
-		// Wrapping goes to the last column without checking that the cell exists or is enabled;
-		// Update ignores the move when that cell is null.
+		// Wrapping goes to the rightmost cell of the row that exists and is enabled.
 		if (nowBtn && nowBtn.canEndToEnd)
 		{
-			if (buttons2v.GetLength(1) - 1 >= 0)
+			for (int i = buttons2v.GetLength(1) - 1; i > nowX; i--)
 			{
-				nowX = buttons2v.GetLength (1) - 1;
-				haveNext = true;
+				if (buttons2v[nowY, i] && buttons2v[nowY, i].collider.enabled)
+				{
+					nowX = i;
+					haveNext = true;
+					break;
+				}
 			}
 		}
 		else if (isCanJudgeNextrow)
