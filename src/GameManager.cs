@@ -254,6 +254,7 @@ public class GameManager
         SpeedDown = SpeedDownSmall = false;
 
         deadeffectover = false;
+        deadeffectover2p = false;
 
         Burstmode = false;
 
