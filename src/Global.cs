@@ -1032,9 +1032,9 @@ public class Global
             savedata.account.shiplevel = accoutQuery.GetString("ShipLevel");
             savedata.account.lastfreerandomtime = accoutQuery.GetString("LastFreeRandomTime");
             savedata.account.randomrewardlistid = accoutQuery.GetString("RandomRewardListId");
-            // UnLockWeapon must be a comma list of integers. An empty string makes int.Parse
-            // throw, and the catch in InitSaveData then skips loading the rest of the save.
-            var strs = savedata.account.unlockweapon.Split(',');
+            // UnLockWeapon must be a comma list of integers. Empty entries, including an empty
+            // string, are skipped.
+            var strs = savedata.account.unlockweapon.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < strs.Length; i++)
             {
                 savedata.unlockweapons.Add(int.Parse(strs[i]));
