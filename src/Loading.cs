@@ -33,8 +33,8 @@ public class Loading : MonoBehaviour {
 		Resources.UnloadUnusedAssets();
 		System.GC.Collect();
 
-		// A missing slider also sends the load to StartMenu, although the loop below still writes
-		// to progressSlider.
+		// A missing slider also sends the load to StartMenu; the loops below then skip the
+		// slider.
 		if (Global.LoadName == string.Empty||progressSlider==null)
 			Global.LoadName = "StartMenu";
 
@@ -61,7 +61,7 @@ public class Loading : MonoBehaviour {
             {
                 displayProgress += 0.015f;
                 if (displayProgress > Asyn.progress) displayProgress = Asyn.progress;
-                progressSlider.value = displayProgress;
+                if (progressSlider) progressSlider.value = displayProgress;
                 spriteLoading.fillAmount = displayProgress;
                 // The wolf moves 660 UI units across the bar, for example from x = -349 at 0 to x
                 // = 311 at 1.
@@ -75,14 +75,14 @@ public class Loading : MonoBehaviour {
 		// Fills the last tenth on its own, because the async progress never passes 0.9 until
 		// activation.
 		while (displayProgress < 1) {
-			progressSlider.value = displayProgress;
+			if (progressSlider) progressSlider.value = displayProgress;
 			spriteLoading.fillAmount = displayProgress;
             wolf.transform.localPosition = new Vector3(-349 + displayProgress * wolfmoveunit * 100, wolf.transform.localPosition.y);
 			displayProgress += 0.015f;
 			yield return new WaitForFixedUpdate();
 		}
 		
-		progressSlider.value =1f;
+		if (progressSlider) progressSlider.value =1f;
 		spriteLoading.fillAmount = 1f;
 		wolf.state.SetAnimation(0, "victory", true);
 		yield return new WaitForSeconds (1f);

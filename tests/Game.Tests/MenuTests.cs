@@ -49,6 +49,9 @@ public class MenuTests : IDisposable
         Assert.InRange(bar.value, 0.1f, 0.9f);
         Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "MainMenu", 10));
         Assert.Equal(1f, bar.value);
+
+        Scenes.MenuLoading().progressSlider = null; // a Loading panel without its bar goes to StartMenu
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "StartMenu", 10));
     }
 
     [Fact]
