@@ -114,9 +114,9 @@ public class MonsterFather : MonoBehaviour {
                         monsterHp.gameObject.SetActive(true);
                 EffectManager.initPref(EffectEnum.E_Firehit, transform.position);
                 hp -= damage;
-                // Strictly below zero, so a bomb that leaves hp at exactly 0 does not pop the
+                // At zero or below, so a bomb that leaves hp at exactly 0 also pops the
                 // balloon.
-                if (hp < 0)
+                if (hp <= 0)
                 {
                     if (balloonInit)
                     {
