@@ -16,9 +16,15 @@ public class Music : MonoBehaviour {
 
     void Awake()
     {
+        if (Maudio && Maudio.gameObject != gameObject)
+        {
+            Destroy(gameObject);
+            return;
+        }
+
         DontDestroyOnLoad(gameObject);
 
-        // The static reference points at the AudioSource of the most recent instance to wake.
+        // The static reference points at the AudioSource of the first instance to wake.
         Maudio = GetComponent<AudioSource>();
 
         Maudio.loop = true;

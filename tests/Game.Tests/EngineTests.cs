@@ -73,6 +73,14 @@ namespace Game.Tests
             Music.LoadMusic(0);
             Assert.True(source.loop);
             Assert.Same(clip, source.clip);
+
+            // The scene that holds it is loaded again: the new Music goes, the first plays on.
+            GameObject again = new GameObject("Music");
+            again.AddComponent<AudioSource>();
+            again.AddComponent<Music>().music = new AudioClip[] { clip };
+            Engine.Frame();
+            Assert.True(again == null);
+            Assert.True(musicObject != null);
         }
 
         [Fact]
