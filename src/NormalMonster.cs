@@ -869,6 +869,13 @@ public class NormalMonster : MonsterFather
               AddAnimation("dead_fall", true);
               rigidbody2D.AddForce(new Vector2(0, 200));
             }
+            checkCoin();
+            if (gamecontrol)
+            {
+              UpdatePointvalue();
+              gamecontrol.InitPoint(GameManager.WorldToUI(pointInitTrans.position), GameManager.WorldToUI(transform.position), Color.white
+                , pointvalue, false, joycontrol);
+            }
           }
           else
           {
@@ -2976,7 +2983,7 @@ public class NormalMonster : MonsterFather
       }
       else
       {
-        m = Instantiate(doormonsterTrans) as GameObject;
+        m = ((Transform)Instantiate(doormonsterTrans)).gameObject;
       }
 
       if (m)
