@@ -40,6 +40,8 @@ public class PVPNetGameOverPanel : MonoBehaviour
     /// </summary>
     private List<RandomReward> randomRewardList = new List<RandomReward>();
 
+    private Coroutine rankInfoRoutine;
+
     public GameObject btngoback;
     public GameObject btnagain;
 
@@ -57,7 +59,7 @@ public class PVPNetGameOverPanel : MonoBehaviour
             uicontrol.p2relivePanel.SetActive(false);
         }
      
-        StartCoroutine(GetRankInfo());
+        rankInfoRoutine = StartCoroutine(GetRankInfo());
         UpdateHeadIcon();
 
         // A win opens the reward cards. A loss or draw moves TV focus to the lose/draw view and
@@ -296,11 +298,14 @@ public class PVPNetGameOverPanel : MonoBehaviour
             StartMenu.startLoading.Add("check");
             testHttp.GetInstance().Get(url, (doc) =>
             {
-                // The literal "Error" means the request failed. Every coroutine is stopped, so the
+                // The literal "Error" means the request failed. The rank coroutine is stopped, so the
                 // wait loop in GetRankInfo ends without fetching a rank.
                 if (doc == "Error")
                 {
-                    StopAllCoroutines();
+                    if (rankInfoRoutine != null)
+                    {
+                        StopCoroutine(rankInfoRoutine);
+                    }
                     print("网络连接失败");
                     rankLabel.text = "未上榜";
                     return;

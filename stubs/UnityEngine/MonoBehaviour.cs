@@ -30,6 +30,11 @@ namespace UnityEngine
             }
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            routine.stopped = true;
+        }
+
         public static void print(object message)
         {
             Debug.Log(message);

@@ -1,3 +1,4 @@
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -92,6 +93,26 @@ public class LevelTests
         Assert.True(panel.gameObject.activeSelf);
         Assert.True(panel.drawObj.activeSelf);
         Assert.False(panel.loseObj.activeSelf || panel.winInfo.activeSelf);
+
+        // A win while the game server can't be reached: the rank check fails at once, and the
+        // reward card can still be taken, which shows the buttons.
+        NewProcess.Start();
+        new GameObject("GSDKProxy"); // as StartMenu leaves it, with the requests' answers handed on
+        testHttp.GetInstance().Init();
+        Scenes.LevelPrefabs("monster_wolf01", "monster_wolf02");
+        GameControl gc = Play(GameMode.AIFLGHT, 1);
+        Engine.Frame();
+        gc.p1ToalPoint = 100;
+        panel = GameObject.FindWithTag("UIControl").GetComponent<UIControl>().pveNetGamePanel;
+        Engine.Frames(80 * 60);
+        Assert.True(Engine.RunUntil(() => panel.gameObject.activeSelf, 10));
+        Engine.Frame(); // the panel starts: the rank check is sent and the cards wait 0.1 s
+        Thread.Sleep(500); // the refused connection's answer is in
+        Engine.Frames(30);
+        CardUI card = panel.carduiArr[0];
+        Assert.True(card.GetComponent<BoxCollider>().enabled);
+        card.SendMessage("OnClick");
+        Assert.True(panel.btnagain.activeSelf && panel.btngoback.activeSelf);
     }
 
     [Fact]

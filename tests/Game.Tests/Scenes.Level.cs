@@ -232,7 +232,11 @@ static partial class Scenes
         pvp.loseObj = LevelNode("lose", pvp.loseOrDraw.transform).gameObject;
         pvp.drawObj = LevelNode("draw", pvp.loseOrDraw.transform).gameObject;
         pvp.roleAnimaArr = pvp.petAnimaArr = new SkeletonAnimation[0];
-        pvp.carduiArr = new CardUI[0];
+        pvp.carduiArr = new CardUI[] { Card(pvp.gameObject, "card") };
+        pvp.btnagain = LevelNode("again", pvp.transform).gameObject;
+        pvp.btnagain.AddComponent<BoxCollider>();
+        pvp.btngoback = LevelNode("goback", pvp.transform).gameObject;
+        pvp.btngoback.AddComponent<BoxCollider>();
         ui.pveNetGamePanel = pvp;
         Transform labels = LevelNode("labels", r);
         labels.gameObject.SetActive(false);

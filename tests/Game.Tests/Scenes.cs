@@ -90,6 +90,36 @@ static partial class Scenes
         return loading;
     }
 
+    // A reward card as the lucky draw and the fight's result panel hold it.
+    public static CardUI Card(GameObject parent, string name)
+    {
+        CardUI card = MenuPart<CardUI>(parent, name);
+        GameObject c = card.gameObject;
+        c.AddComponent<BoxCollider>();
+        c.AddComponent<UIButton>().onClick.Add(new EventDelegate(card, "OnClickTakeReward"));
+        card.iconSpirte = MenuPart<UISprite>(c, "iconSpirte");
+        card.backSprite = MenuPart<UISprite>(c, "backSprite");
+        card.rectBackground = MenuPart<UISprite>(c, "rectBackground");
+        card.getEffectSprite = MenuPart<UISprite>(c, "getEffectSprite");
+        card.lockSprite = MenuObj(c, "lockSprite");
+        card.effect = MenuObj(c, "effect");
+        card.valueLabel = MenuLabel(c, "valueLabel");
+        card.infoTrans = MenuObj(c, "info").transform;
+        card.weaponSpineAnima = MenuPart<SkeletonAnimation>(c, "weapon");
+        card.robotSpineAnima = MenuPart<SkeletonAnimation>(c, "robot");
+        card.playersSpineAnimaArr = new SkeletonAnimation[0];
+        card.petsSpineAnimaArr = new SkeletonAnimation[0];
+        card.tweenrotation = card.infoTrans.gameObject.AddComponent<TweenRotation>();
+        card.tweenrotation.duration = 0.3f;
+        card.tweenrotation.enabled = false;
+        card.tweenrotation.onFinished.Add(new EventDelegate(card, "RefreshStateWhenRotationFinish"));
+        card.tweenposition = c.AddComponent<TweenPosition>();
+        card.tweenposition.duration = 0.3f;
+        card.tweenposition.enabled = false;
+        card.tweenposition.onFinished.Add(new EventDelegate(card, "Finish"));
+        return card;
+    }
+
     public static MainMenu Wake(MainMenu menu)
     {
         menu.transform.parent.gameObject.SetActive(true);
@@ -315,32 +345,7 @@ static partial class Scenes
         menu.cardGrid.transform.parent = panel.transform;
         menu.cardGrid.SetActive(true);
         for (int i = 0; i < 2; i++)
-        {
-            CardUI card = MenuPart<CardUI>(menu.cardGrid, "card" + i);
-            GameObject c = card.gameObject;
-            c.AddComponent<BoxCollider>();
-            c.AddComponent<UIButton>().onClick.Add(new EventDelegate(card, "OnClickTakeReward"));
-            card.iconSpirte = MenuPart<UISprite>(c, "iconSpirte");
-            card.backSprite = MenuPart<UISprite>(c, "backSprite");
-            card.rectBackground = MenuPart<UISprite>(c, "rectBackground");
-            card.getEffectSprite = MenuPart<UISprite>(c, "getEffectSprite");
-            card.lockSprite = MenuObj(c, "lockSprite");
-            card.effect = MenuObj(c, "effect");
-            card.valueLabel = MenuLabel(c, "valueLabel");
-            card.infoTrans = MenuObj(c, "info").transform;
-            card.weaponSpineAnima = MenuPart<SkeletonAnimation>(c, "weapon");
-            card.robotSpineAnima = MenuPart<SkeletonAnimation>(c, "robot");
-            card.playersSpineAnimaArr = new SkeletonAnimation[0];
-            card.petsSpineAnimaArr = new SkeletonAnimation[0];
-            card.tweenrotation = card.infoTrans.gameObject.AddComponent<TweenRotation>();
-            card.tweenrotation.duration = 0.3f;
-            card.tweenrotation.enabled = false;
-            card.tweenrotation.onFinished.Add(new EventDelegate(card, "RefreshStateWhenRotationFinish"));
-            card.tweenposition = c.AddComponent<TweenPosition>();
-            card.tweenposition.duration = 0.3f;
-            card.tweenposition.enabled = false;
-            card.tweenposition.onFinished.Add(new EventDelegate(card, "Finish"));
-        }
+            Card(menu.cardGrid, "card" + i);
         return menu;
     }
 
