@@ -168,12 +168,13 @@ public class PlayerAnimation : MonoBehaviour {
 	
 	//刷新动画
 	public void changeSkin(string n){
-		// Reset rebuilds the skeleton state, so the event handler is added again after it; doing
-		// this repeatedly can add the handler more than once.
+		// Reset rebuilds the skeleton state, so the event handler is added again after it; it is
+		// removed first so each skeleton keeps a single handler.
 		if(skeletonAnimation.initialSkinName!=n){
 			skeletonAnimation.initialSkinName = n;
 			skeletonAnimation.Reset();
 			 for (int i = 0; i < roleSkeletons.Length; i++) {
+				roleSkeletons[i].state.Event -= HandleEvent;
 				roleSkeletons[i].state.Event += HandleEvent;
 			}
 		}
@@ -223,6 +224,8 @@ public class PlayerAnimation : MonoBehaviour {
 	
 	//@params id 角色ID
 	public void changeRole(int id){
+		nowroleid = id;
+		first = false;
 		for (int i = 0; i < roleSkeletons.Length; i++) {
 			if(i == id-1){
 				roleSkeletons[i].gameObject.SetActive(true);
