@@ -307,11 +307,15 @@ public class PlayerEventRecieve : MonoBehaviour {
 	/// flag is already set.
 	/// </summary>
 	public void MoveUp(){
-		// Writes PressUp1P directly, ignoring confusion; P1Control then remaps it each step
-		// through hasPressUpBtn.
-		if(!PressUp1P){
+		// Writes the flag that matches the current confusion state; P1Control then remaps it
+		// each step through hasPressUpBtn.
+		if(!PressUp1P && !hasPressUpBtn){
 			hasPressUpBtn = true;
-			PressUp1P = true;
+			if (confused) {
+				PressDown1P = true;
+			} else {
+				PressUp1P = true;
+			}
 			AudioSource.PlayClipAtPoint(SoundsManager.getByName(SoundsEnum.towerselect), 
 			                                          transform.position);
 		}
