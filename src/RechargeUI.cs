@@ -399,8 +399,11 @@ public class RechargeUI : MonoBehaviour
                               }
                               Debug.Log("购买英雄名"+roleinfo.name);
                               Notice("角色购买成功！");
-                              mainmenu.shopmanager.UpdateUiInfo();
-                              mainmenu.shopmanager.ChangeRoleDetailTvBtn();
+                              if (mainmenu != null)
+                              {
+                                  mainmenu.shopmanager.UpdateUiInfo();
+                                  mainmenu.shopmanager.ChangeRoleDetailTvBtn();
+                              }
 
                               Global.savedata.ShuffleRandomRewardIdToAccountListID();
                           }
@@ -964,8 +967,11 @@ public class RechargeUI : MonoBehaviour
                         {
                             mainmenu.UpdateAchievements();
                         }
-                        mainmenu.shopmanager.UpdateUiInfo();
-                        mainmenu.shopmanager.ChangeRoleDetailTvBtn();
+                        if (mainmenu != null)
+                        {
+                            mainmenu.shopmanager.UpdateUiInfo();
+                            mainmenu.shopmanager.ChangeRoleDetailTvBtn();
+                        }
                         Global.savedata.ShuffleRandomRewardIdToAccountListID();
                         Notice("角色购买成功！");
                     }             
@@ -1029,7 +1035,7 @@ public class RechargeUI : MonoBehaviour
             else if (needJewel > 100 && needJewel <= 300)
             {
                 buyBtn.onClick[0].methodName = "Buy28RMB";
-                jewelPay = 300;
+                jewelPay = GameManager.isLimitCost20 ? 200 : 300;
                 coinPay = 0;
             }
             else if (needJewel > 300 && needJewel <= 648)
