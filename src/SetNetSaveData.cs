@@ -549,6 +549,7 @@ public class SetNetSaveData : Savedata {
 		} 
 		else {
 			dic1["AccountID"] = ServerUrl.accountID;
+			dic1["GameID"] = id.ToString();
 		}
 		dic2["GameID"] = id.ToString();
 		dic2["Count"] = count.ToString();

@@ -51,6 +51,26 @@ public class OnlineTests : IDisposable
         typeof(MainMenu).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, args);
     }
 
+    // The server's rows of a table for this account, as the game's lookups ask for them.
+    static JsonData Rows(string table)
+    {
+        string where = "{\"AccountID\":\"" + ServerUrl.accountID + "\"}";
+        string time = ServerUrl.ConvertDateTimeInt(DateTime.Now) + "";
+        string reply = null;
+        testHttp.GetInstance().Get(ServerUrl.base_url + ServerUrl.get_save_date + "TableName=" + table + "&Where=" + where + "&time=" + time
+            + "&token=" + ServerUrl.GetMD5HashFromFile(table + where + time + ServerUrl.key), doc => reply = doc);
+        Assert.True(Engine.RunUntil(() => reply != null, 10));
+        return JsonMapper.ToObject(reply)["data"];
+    }
+
+    // A column of the row that holds this game id, or null when no row does.
+    static string Value(JsonData rows, string gameID, string column)
+    {
+        for (int i = 0; i < rows.Count; i++)
+            if (rows[i]["GameID"].ToString() == gameID) return rows[i][column].ToString();
+        return null;
+    }
+
     [Fact]
     public void SubmittedChangeIsReadBackByTheAccountLookup()
     {
@@ -74,6 +94,16 @@ public class OnlineTests : IDisposable
         Assert.Equal("Ann", row["NickName"].ToString());
         Assert.Equal("123", row["Coin"].ToString());
         Assert.Equal("45", row["Rmb"].ToString());
+
+        // A change of one item's count leaves the account's other items as they were.
+        Global.netsavedate.UpdateGetPutItemIntoBag(true, 1, 5);
+        Global.netsavedate.UpdateGetPutItemIntoBag(true, 2, 7);
+        Assert.True(Engine.RunUntil(() => Logged("获得道具--提交成功") == 2, 10));
+        Global.netsavedate.UpdateGetPutItemIntoBag(false, 1, 6);
+        Assert.True(Engine.RunUntil(() => Logged("获得道具--提交成功") == 3, 10));
+        JsonData items = Rows("itembag");
+        Assert.Equal("6", Value(items, "1", "Count"));
+        Assert.Equal("7", Value(items, "2", "Count"));
     }
 
     [Fact]
