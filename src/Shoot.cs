@@ -295,12 +295,12 @@ public class Shoot : MonoBehaviour
                     {
                         offsetIdx = 0;
                     }
-                    init = gamecontrol.pool.Spawn(weaponinfo.bullet, new Vector3(shootPos.position.x + weaponinfo.shootPosX * (left ? -1 : 1), shootPos.position.y + weaponinfo.shootPosY + offsetShootPos[offsetIdx] * 0.2f), bullet.transform.rotation).gameObject;
+                    init = gamecontrol.pool.Spawn(bullet.name, new Vector3(shootPos.position.x + weaponinfo.shootPosX * (left ? -1 : 1), shootPos.position.y + weaponinfo.shootPosY + offsetShootPos[offsetIdx] * 0.2f), bullet.transform.rotation).gameObject;
 
                 }
                 else
                 {
-                    init = gamecontrol.pool.Spawn(weaponinfo.bullet, new Vector3(shootPos.position.x + weaponinfo.shootPosX * (left ? -1 : 1), shootPos.position.y + weaponinfo.shootPosY), bullet.transform.rotation).gameObject;
+                    init = gamecontrol.pool.Spawn(bullet.name, new Vector3(shootPos.position.x + weaponinfo.shootPosX * (left ? -1 : 1), shootPos.position.y + weaponinfo.shootPosY), bullet.transform.rotation).gameObject;
                 }
             }
             else
