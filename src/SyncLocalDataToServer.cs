@@ -49,7 +49,11 @@ public class SyncLocalDataToServer
             _jsonmap["Level"] = q.GetInteger("Level").ToString();
             _jsonmap["BulletNumber"] = q.GetInteger("BulletNumber").ToString();
             JsonData _jsondata = (JsonData)JsonMapper.ToJson(_jsonmap);
-            SyncTableData("weaponbag", time.ToString(), key, jsondata, _jsondata);
+            Dictionary<string, string> _jsonmap_where = new Dictionary<string, string>();
+            _jsonmap_where["AccountID"] = str;
+            _jsonmap_where["GameID"] = q.GetInteger("ID").ToString();
+            JsonData _jsondata_where = (JsonData)JsonMapper.ToJson(_jsonmap_where);
+            SyncTableData("weaponbag", time.ToString(), key, _jsondata_where, _jsondata);
         }
         q.Release();
 

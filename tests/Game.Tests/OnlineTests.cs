@@ -109,8 +109,10 @@ public class OnlineTests : IDisposable
     [Fact]
     public void UploadAndSyncSendTheSaveTables()
     {
+        Global.InitLocalDB();
         Global.InitSaveData();
         ServerUrl.accountID = "7";
+        Global.savedata.buyWeapon(2); // a second weapon in the bag
         Global.uploadData.ReadAndUploadDate();
         int sent = Global.uploadData.checkUploadNum;
         Assert.True(Engine.RunUntil(() => Global.uploadData.checkUploadNum == 0, 10));
@@ -119,6 +121,9 @@ public class OnlineTests : IDisposable
         Assert.True(Engine.RunUntil(() => Global.syncLocalToServer.syncNum == 0, 10));
         Assert.Equal(2, Logged("上传表数据成功--account"));
         Assert.Equal(sent, Logged("上传表数据成功--"));
+        JsonData weapons = Rows("weaponbag"); // each weapon keeps its own rows
+        Assert.NotNull(Value(weapons, "1", "Level"));
+        Assert.NotNull(Value(weapons, "2", "Level"));
     }
 
     [Fact]
