@@ -273,7 +273,7 @@ public class UIControl : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-        if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.JoystickButton1) || Input.GetKeyDown(KeyCode.JoystickButton10))
+        if (Input.GetKeyDown(KeyCode.Escape) || (Input.GetKeyDown(KeyCode.JoystickButton1) && GameManager.gamemode != GameMode.INFINITE2P && GameManager.gamemode != GameMode.LOCALFLGHT) || Input.GetKeyDown(KeyCode.JoystickButton10))
         {
             if (controlTV.tag == "UIControl")
             {
@@ -2558,6 +2558,7 @@ public class UIControl : MonoBehaviour {
 
             leadWeaponPanel.gameObject.SetActive(false);
             controlTV = GetComponent<ControlUITV>();
+            controlTV.enabled = true;
         }
         else if (Time.realtimeSinceStartup - leadweaponPauseTime > 0.2f)
         {
@@ -2570,6 +2571,7 @@ public class UIControl : MonoBehaviour {
 
             leadWeaponPanel.gameObject.SetActive(false);
             controlTV = GetComponent<ControlUITV>();
+            controlTV.enabled = true;
         }
 
 
@@ -2582,6 +2584,7 @@ public class UIControl : MonoBehaviour {
 
             leadWeaponPanel.gameObject.SetActive(false);
             controlTV = GetComponent<ControlUITV>();
+            controlTV.enabled = true;
         }
 	}
     //以下ChangeTVControl的魔性加载

@@ -42,6 +42,17 @@ public class LevelTests
         Global.CheckInfo();
         Assert.Equal(gc.totalPoint, Global.savedata.getLevel(1).score);
         Assert.True(Global.savedata.getLevel(1).stars > 0);
+
+        // Level 2 first lends a weapon: closing its panel gives the remote back to the level's buttons.
+        NewProcess.Start();
+        Scenes.LevelPrefabs("monster_wolf01", "monster_wolf02");
+        Play(GameMode.NORMAL, 2);
+        UIControl ui = GameObject.FindWithTag("UIControl").GetComponent<UIControl>();
+        Assert.True(Engine.RunUntil(() => ui.leadWeaponPanel.activeSelf, 10));
+        Assert.False(ui.GetComponent<ControlUITV>().enabled);
+        Thread.Sleep(250); // the panel takes no answer in its first 0.2 s
+        ui.ClickNoTryHeroBtn();
+        Assert.True(ui.GetComponent<ControlUITV>().enabled);
     }
 
     [Fact]

@@ -184,6 +184,8 @@ static partial class Scenes
         ui.pauseBtn = LevelNode("pause", u).gameObject;
         ui.tween02 = LevelPart<TweenScale>("tween02", u);
         ui.tween02.enabled = false;
+        ui.leadWeaponPanel = LevelPanel("leadWeapon", u);
+        LevelSkeleton("SkeletonAnimation", ui.leadWeaponPanel.transform, "idle");
         ui.tryrolePanel = LevelPanel("tryrole", u);
         Transform t = ui.tryrolePanel.transform;
         ui.weaponskeletonAnimation = LevelSkeleton("weapon", t, "w1");
