@@ -24,9 +24,8 @@ public class UvTexture : MonoBehaviour
     {
         if (visible)
         {
-            // X is scaled by frame time and negated; Y is passed as a raw per-frame step, so Y
-            // scrolling depends on frame rate.
-            ScrollUv(-scrollSpeed_X*Time.deltaTime, scrollSpeed_Y);
+            // Both axes are scaled by frame time; X is negated.
+            ScrollUv(-scrollSpeed_X*Time.deltaTime, scrollSpeed_Y*Time.deltaTime);
         }
     }
 
