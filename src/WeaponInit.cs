@@ -565,14 +565,14 @@ public class WeaponInit : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Every type except the returning boomerang is destroyed as soon as it leaves the view,
-	/// bypassing the pool.
+	/// Every type except the returning boomerang is removed as soon as it leaves the view,
+	/// going back to the pool when it came from there.
 	/// </summary>
 	void OnBecameInvisible()
 	{
 		if (wt != WeaponType.BOOMERANGRETURN)
 		{
-			Destroy(gameObject);
+			destroySelf();
 		}
 	}
 
@@ -623,8 +623,12 @@ public class WeaponInit : MonoBehaviour
 					// reparented would otherwise carry the parent into the pool.
 					transform.parent = null;
 					gamecontrol.pool.Despawn(transform);
-					// The timer and the direction flag are reset for reuse. OnEnable restarts the
-					// tweens on the next spawn.
+					// The timer, the direction flag and any player-two mirroring are reset for
+					// reuse. OnEnable restarts the tweens on the next spawn.
+					if (changeDir2p)
+					{
+						ChangeDirecition();
+					}
 					timeCounting = 0f;
 					haveChangeDir = false;
 					if (transform.FindChild("liu"))
