@@ -61,13 +61,17 @@ public class levelButton : MonoBehaviour {
 
   public void lockBtn()
   {
-    
-    // Locks the button only. Nothing here turns the collider back on or hides the lock, so a
-    // button stays locked until reloaded.
+    leveldata = Global.savedata.getLevel(level);
+    // Locks the button when the level is past the limit, and unlocks it otherwise.
     if (level > main.limit&&!GameManager.unlocklevel)
     {
       btn.collider.enabled = false;
       lockSprite.gameObject.SetActive(true);
+    }
+    else
+    {
+      btn.collider.enabled = true;
+      lockSprite.gameObject.SetActive(false);
     }
     // Shows the first leveldata.stars sprites and hides the rest.
     for (int i = 0; i < stars.Length; i++)
