@@ -171,6 +171,7 @@ public class pigbrotherAnimation : MonoBehaviour
     }
     void bulletBrother()
     {
+        TimeCountingB += Time.deltaTime;
         if(GameManager.gameproduce == GameProduce.GAMING && weaponReadySlider)
         {
             if (controller == JoyControl.P1)
@@ -187,7 +188,7 @@ public class pigbrotherAnimation : MonoBehaviour
         if (controller == JoyControl.P1)
         {
             // Fires when the energy is full or the special-bullet timer has run out. Both are
-            // reset after firing. TimeCountingB is never increased in this method.
+            // reset after firing. TimeCountingB is increased each frame at the start of this method.
             if (GameManager.weaponEnergy1P / 100f >= 1f || TimeCountingB >= TimetoInitB)
             {
                 GameObject init = Instantiate(specialB, initBPos.position, specialB.transform.rotation) as GameObject;
