@@ -17,6 +17,7 @@ public class registlog : MonoBehaviour
   
     void OnEnable()  
     {  
+        StartCoroutine(waitRegister());
   
     }  
     IEnumerator waitRegister()  
