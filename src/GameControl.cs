@@ -2071,7 +2071,7 @@ public class GameControl : MonoBehaviour  {
 		// Yellow skill is refused while isHaveAIRobotSoldier is set.
 		if(!isHaveAIRobotSoldier){
 			GameObject robotsoldier=null;
-			Transform target=Resources.Load<Transform>("Prefabs/robotSoldier")as Transform;
+			Transform target=Resources.Load<Transform>("Prefabs/robotSoldier");
 			if(pool.GetPrefabPool(target)!=null){
 				 robotsoldier=pool.Spawn("robotSoldier")	.gameObject;
 			}else{
