@@ -2540,7 +2540,7 @@ public class MainMenu : MonoBehaviour
 				JsonData cdd = (JsonData)JsonMapper.ToJson(pdd);
 				string md5String =
 					"account" +cdd.ToString() + time + keyID;
-				string verify = ServerUrl.GetMD5HashFromFile(md5String);
+				string verify = ServerUrl.GetMD5Hash(md5String);
 				string url = ServerUrl.base_url + ServerUrl.get_save_date +
 					"TableName="+"account" +
 						"&Where=" + cdd.ToString() +
@@ -2585,7 +2585,7 @@ public class MainMenu : MonoBehaviour
 			
 			string md5String =
 				"account" +cdd.ToString() + dadad.ToString() + time + ServerUrl.key;
-			string verify = ServerUrl.GetMD5HashFromFile(md5String);
+			string verify = ServerUrl.GetMD5Hash(md5String);
 			string url = ServerUrl.base_url + ServerUrl.set_save_date +
 				"TableName="+"account" +
 					"&Where=" + cdd.ToString() +
@@ -2931,7 +2931,7 @@ public class MainMenu : MonoBehaviour
 			string md5String =
 					"account" +cdd.ToString() + time + keyID;
 			
-			string verify = ServerUrl.GetMD5HashFromFile(md5String);
+			string verify = ServerUrl.GetMD5Hash(md5String);
 			
 			string url = ServerUrl.base_url + ServerUrl.get_save_date +
 					"TableName="+"account" +
@@ -3011,7 +3011,7 @@ public class MainMenu : MonoBehaviour
 		string md5String =
 				accountID + 1 + time + keyID;
 		
-		string verify = ServerUrl.GetMD5HashFromFile(md5String);
+		string verify = ServerUrl.GetMD5Hash(md5String);
 		
 		string url = ServerUrl.get_rank +
 				"AccountID=" + accountID +
@@ -3085,7 +3085,7 @@ public class MainMenu : MonoBehaviour
 
 		StartMenu.startLoading.Add("create");
 		int time = ServerUrl.ConvertDateTimeInt(System.DateTime.Now) + ServerUrl.delideltaTime;
-		string md5 = ServerUrl.GetMD5HashFromFile(accoutName + time + ServerUrl.key);
+		string md5 = ServerUrl.GetMD5Hash(accoutName + time + ServerUrl.key);
 
 		string url = ServerUrl.base_url + ServerUrl.createrole +
 				"AccountName=" + accoutName +
@@ -3247,7 +3247,7 @@ public class MainMenu : MonoBehaviour
 		string md5String =
 				accountID + gameID + time + key;
 		
-		string verify = ServerUrl.GetMD5HashFromFile(md5String);
+		string verify = ServerUrl.GetMD5Hash(md5String);
 		
 		string url = ServerUrl.get_rank +
 				"AccountID=" + accountID +

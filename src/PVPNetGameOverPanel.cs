@@ -208,7 +208,7 @@ public class PVPNetGameOverPanel : MonoBehaviour
         int time = ServerUrl.ConvertDateTimeInt(System.DateTime.Now) + ServerUrl.delideltaTime;
         string key = ServerUrl.key;
         string controlsrt = accID + "3" + time + key;
-        string hashcontrolsrt = ServerUrl.GetMD5HashFromFile(controlsrt);
+        string hashcontrolsrt = ServerUrl.GetMD5Hash(controlsrt);
         string url = ServerUrl.get_rank + "AccountID=" + accID + "&GameID=" + 3 + "&time=" + time + "&token=" + hashcontrolsrt;
 
         testHttp.GetInstance().Get(url, (doc)=> {
@@ -290,7 +290,7 @@ public class PVPNetGameOverPanel : MonoBehaviour
             // The token covers the table name, the JSON filter, time and key, in that order. It
             // must match the parameters sent in the URL.
             string controlstringcheck = "account" + parameterLitJson.ToString() + time + key;
-            string hashcontrolstringcheck = ServerUrl.GetMD5HashFromFile(controlstringcheck);
+            string hashcontrolstringcheck = ServerUrl.GetMD5Hash(controlstringcheck);
 
             string url = ServerUrl.base_url + ServerUrl.get_save_date + "TableName=account&Where=" + parameterLitJson.ToString() + "&time=" + time + "&token=" + hashcontrolstringcheck;
 
@@ -364,7 +364,7 @@ public class PVPNetGameOverPanel : MonoBehaviour
 
         string controlstring = accoutName + time + ServerUrl.key;
 
-        string hashcontrolstring = ServerUrl.GetMD5HashFromFile(controlstring);
+        string hashcontrolstring = ServerUrl.GetMD5Hash(controlstring);
 
         string url = ServerUrl.base_url + ServerUrl.createrole + "AccountName=" + accoutName + "&time=" + time + "&token=" + hashcontrolstring;
         testHttp.GetInstance().Get(url, (doc) => {

@@ -42,8 +42,8 @@ public static class ServerUrl
 		return (int)(time.ToUniversalTime () - new DateTime (1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
 	}
 
-	// The MD5 of the text given (the token's text, not a file), as lower-case hex.
-	public static string GetMD5HashFromFile (string text)
+	// The MD5 of the text given, as lower-case hex.
+	public static string GetMD5Hash (string text)
 	{
 		using (MD5 md5 = MD5.Create ()) {
 			byte[] hash = md5.ComputeHash (Encoding.UTF8.GetBytes (text));

@@ -214,7 +214,7 @@ public class SetNetSaveData : Savedata {
 		dic2["LastSubmitTime"] = time;
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "account"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 			+ "TableName=account"
 			+ "&Where=" + json_1.ToString()
@@ -248,7 +248,7 @@ public class SetNetSaveData : Savedata {
         dic2["LastSubmitTime"] = time;
         JsonData json_2 = (JsonData)JsonMapper.ToJson(dic2);
         string _token = "account" + json_1.ToString() + json_2.ToString() + time + ServerUrl.key;
-        string token = ServerUrl.GetMD5HashFromFile(_token);
+        string token = ServerUrl.GetMD5Hash(_token);
         string url = ServerUrl.base_url + ServerUrl.set_save_date
             + "TableName=account"
             + "&Where=" + json_1.ToString()
@@ -286,7 +286,7 @@ public class SetNetSaveData : Savedata {
 		dic2["BulletNumber"] = bulletcount.ToString();
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "weaponbag"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=weaponbag"
 				+ "&Where=" + json_1.ToString()
@@ -316,7 +316,7 @@ public class SetNetSaveData : Savedata {
 		dic2["BulletNumber"] = num.ToString ();
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 //数据
 		string _token = "weaponbag"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;//加密成token的原始 数据
-		string token = ServerUrl.GetMD5HashFromFile (_token);//生成的token
+		string token = ServerUrl.GetMD5Hash (_token);//生成的token
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=weaponbag"
 				+ "&Where=" + json_1.ToString()
@@ -349,7 +349,7 @@ public class SetNetSaveData : Savedata {
         dic2["Level"] = "1";
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);				
 		string _token = "rolebag"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=rolebag"
 				+ "&Where=" + json_1.ToString()
@@ -383,7 +383,7 @@ public class SetNetSaveData : Savedata {
 		dic2["BulletNumber"] = bulletcontt.ToString();
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "weaponbag"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=weaponbag"
 				+ "&Where=" + json_1.ToString()
@@ -417,7 +417,7 @@ public class SetNetSaveData : Savedata {
 		dic2["Level"] = (to).ToString ();
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "rolebag"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=rolebag"
 				+ "&Where=" + json_1.ToString()
@@ -450,7 +450,7 @@ public class SetNetSaveData : Savedata {
         dic2["Level"] = (toLevel).ToString();
         JsonData json_2 = (JsonData)JsonMapper.ToJson(dic2);
         string _token = "weaponbag" + json_1.ToString() + json_2.ToString() + time + ServerUrl.key;
-        string token = ServerUrl.GetMD5HashFromFile(_token);
+        string token = ServerUrl.GetMD5Hash(_token);
         string url = ServerUrl.base_url + ServerUrl.set_save_date
                 + "TableName=weaponbag"
                 + "&Where=" + json_1.ToString()
@@ -484,7 +484,7 @@ public class SetNetSaveData : Savedata {
 		dic2["Weapon"] = ID; 
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "account"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=account"
 				+ "&Where=" + json_1.ToString()
@@ -514,7 +514,7 @@ public class SetNetSaveData : Savedata {
         dic2["LastSubmitTime"] = time;
         JsonData json_2 = (JsonData)JsonMapper.ToJson(dic2);
         string _token = "account" + json_1.ToString() + json_2.ToString() + time + ServerUrl.key;
-        string token = ServerUrl.GetMD5HashFromFile(_token);
+        string token = ServerUrl.GetMD5Hash(_token);
         string url = ServerUrl.base_url + ServerUrl.set_save_date
                 + "&TableName=account"
                 + "&Where=" + json_1.ToString()
@@ -557,7 +557,7 @@ public class SetNetSaveData : Savedata {
 		JsonData json_1 = (JsonData)JsonMapper.ToJson (dic1);
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "itembag"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=itembag"
 				+ "&Where=" + json_1.ToString()
@@ -589,7 +589,7 @@ public class SetNetSaveData : Savedata {
 		dic2["Time"] = System.DateTime.Now.ToString().Replace(' ','=');
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "achievebag"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=achievebag"
 				+ "&Where=" + json_1.ToString()
@@ -621,7 +621,7 @@ public class SetNetSaveData : Savedata {
 		dic2["Time"] = System.DateTime.Now.ToString();
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "dailymissionbag"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=dailymissionbag"
 				+ "&Where=" + json_1.ToString()
@@ -654,7 +654,7 @@ public class SetNetSaveData : Savedata {
         JsonData json_1 = (JsonData)JsonMapper.ToJson(dic1);
         JsonData json_2 = (JsonData)JsonMapper.ToJson(dic2);
         string _token = "challenge" + json_1.ToString() + json_2.ToString() + time + ServerUrl.key;
-        string token = ServerUrl.GetMD5HashFromFile(_token);
+        string token = ServerUrl.GetMD5Hash(_token);
         string url = ServerUrl.base_url + ServerUrl.set_save_date
                 + "TableName=challenge"
                 + "&Where=" + json_1.ToString()
@@ -690,7 +690,7 @@ public class SetNetSaveData : Savedata {
 		JsonData json_1 = (JsonData)JsonMapper.ToJson (dic1);
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "challenge"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=challenge"
 				+ "&Where=" + json_1.ToString()
@@ -732,7 +732,7 @@ public class SetNetSaveData : Savedata {
 		JsonData json_1 = (JsonData)JsonMapper.ToJson (dic1);
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 //数据
 		string _token = "level"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;//加密成token的原始 数据
-		string token = ServerUrl.GetMD5HashFromFile (_token);//生成的token
+		string token = ServerUrl.GetMD5Hash (_token);//生成的token
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=level"
 				+ "&Where=" + json_1.ToString()
@@ -765,7 +765,7 @@ public class SetNetSaveData : Savedata {
 		dic2["LastSubmitTime"] = time;
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	
 		string _token = "account"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=account"
 				+ "&Where=" + json_1.ToString()
@@ -797,7 +797,7 @@ public class SetNetSaveData : Savedata {
 		dic2["LastSubmitTime"] = time;
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	
 		string _token = "account"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=account"
 				+ "&Where=" + json_1.ToString()
@@ -828,7 +828,7 @@ public class SetNetSaveData : Savedata {
 		dic2["LastSubmitTime"] = time;
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	
 		string _token = "account"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=account"
 				+ "&Where=" + json_1.ToString()
@@ -867,7 +867,7 @@ public class SetNetSaveData : Savedata {
 		JsonData json_1 = (JsonData)JsonMapper.ToJson (dic1);
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "achieveprogress"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=achieveprogress"
 				+ "&Where=" + json_1.ToString()
@@ -902,7 +902,7 @@ public class SetNetSaveData : Savedata {
 		JsonData json_1 = (JsonData)JsonMapper.ToJson (dic1);
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "dailymissionprogress"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=dailymissionprogress"
 				+ "&Where=" + json_1.ToString()
@@ -931,7 +931,7 @@ public class SetNetSaveData : Savedata {
 		dic2["LoginTime"] = loginTime;
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "account"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=account"
 				+ "&Where=" + json_1.ToString()
@@ -963,7 +963,7 @@ public class SetNetSaveData : Savedata {
         dic2["NickName"] = _name;
         JsonData json_2 = (JsonData)JsonMapper.ToJson(dic2);
         string _token = "account" + json_1.ToString() + json_2.ToString() + time + ServerUrl.key;
-        string token = ServerUrl.GetMD5HashFromFile(_token);
+        string token = ServerUrl.GetMD5Hash(_token);
         string url = ServerUrl.base_url + ServerUrl.set_save_date
                 + "TableName=account"
                 + "&Where=" + json_1.ToString()
@@ -998,7 +998,7 @@ public class SetNetSaveData : Savedata {
         dic2["NickName"] = _name;
         JsonData json_2 = (JsonData)JsonMapper.ToJson(dic2);
         string _token = "account" + json_1.ToString() + json_2.ToString() + time + ServerUrl.key;
-        string token = ServerUrl.GetMD5HashFromFile(_token);
+        string token = ServerUrl.GetMD5Hash(_token);
         string url = ServerUrl.base_url + ServerUrl.set_save_date
                 + "TableName=account"
                 + "&Where=" + json_1.ToString()
@@ -1036,7 +1036,7 @@ public class SetNetSaveData : Savedata {
 		dic2["Count"] = count.ToString();
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "itembag"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=itembag"
 				+ "&Where=" + json_1.ToString()
@@ -1065,7 +1065,7 @@ public class SetNetSaveData : Savedata {
 		dic2["LastSubmitTime"] =time;
 		JsonData json_2 = (JsonData)JsonMapper.ToJson (dic2);	 
 		string _token = "account"+json_1.ToString()+json_2.ToString()+time+ServerUrl.key;
-		string token = ServerUrl.GetMD5HashFromFile (_token);
+		string token = ServerUrl.GetMD5Hash (_token);
 		string url = ServerUrl.base_url + ServerUrl.set_save_date
 				+ "TableName=account"
 				+ "&Where=" + json_1.ToString()
@@ -1101,7 +1101,7 @@ public class SetNetSaveData : Savedata {
         dic2["Level"] = "1";
         JsonData json_2 = (JsonData)JsonMapper.ToJson(dic2);
         string _token = "rolebag" + json_1.ToString() + json_2.ToString() + time + ServerUrl.key;
-        string token = ServerUrl.GetMD5HashFromFile(_token);
+        string token = ServerUrl.GetMD5Hash(_token);
         string url = ServerUrl.base_url + ServerUrl.set_save_date
                 + "TableName=rolebag"
                 + "&Where=" + json_1.ToString()
@@ -1142,7 +1142,7 @@ public class SetNetSaveData : Savedata {
         dic2["BulletNumber"] = "1111111";
         JsonData json_2 = (JsonData)JsonMapper.ToJson(dic2);
         string _token = "weaponbag" + json_1.ToString() + json_2.ToString() + time + ServerUrl.key;
-        string token = ServerUrl.GetMD5HashFromFile(_token);
+        string token = ServerUrl.GetMD5Hash(_token);
         string url = ServerUrl.base_url + ServerUrl.set_save_date
                 + "TableName=weaponbag"
                 + "&Where=" + json_1.ToString()

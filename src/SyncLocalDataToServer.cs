@@ -208,7 +208,7 @@ public class SyncLocalDataToServer
         syncNum++;
         string token = table + whereData.ToString() + myData.ToString() + time + ServerUrl.key;
 
-        string md5 = ServerUrl.GetMD5HashFromFile(token);
+        string md5 = ServerUrl.GetMD5Hash(token);
 
         string url = ServerUrl.base_url + ServerUrl.set_save_date + "TableName=" + table + "&Where=" + whereData.ToString() + "&Data=" + myData.ToString() + "&time=" +
            time + "&token=" + md5;

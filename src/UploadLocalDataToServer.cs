@@ -169,7 +169,7 @@ public class UploadLocalDataToServer
         checkUploadNum++;
         string token = table + whereData.ToString() + myData.ToString() + time + ServerUrl.key;
 
-        string md5 = ServerUrl.GetMD5HashFromFile(token);
+        string md5 = ServerUrl.GetMD5Hash(token);
 
         string url = ServerUrl.base_url + ServerUrl.set_save_date + "TableName=" + table + "&Where=" + whereData.ToString() + "&Data=" + myData.ToString() + "&time=" +
            time + "&token=" + md5;

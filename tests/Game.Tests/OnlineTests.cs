@@ -58,7 +58,7 @@ public class OnlineTests : IDisposable
         string time = ServerUrl.ConvertDateTimeInt(DateTime.Now) + "";
         string reply = null;
         testHttp.GetInstance().Get(ServerUrl.base_url + ServerUrl.get_save_date + "TableName=" + table + "&Where=" + where + "&time=" + time
-            + "&token=" + ServerUrl.GetMD5HashFromFile(table + where + time + ServerUrl.key), doc => reply = doc);
+            + "&token=" + ServerUrl.GetMD5Hash(table + where + time + ServerUrl.key), doc => reply = doc);
         Assert.True(Engine.RunUntil(() => reply != null, 10));
         return JsonMapper.ToObject(reply)["data"];
     }
@@ -170,7 +170,7 @@ public class OnlineTests : IDisposable
     [Fact]
     public void TokenHashAndTimeOnKnownValues()
     {
-        Assert.Equal("900150983cd24fb0d6963f7d28e17f72", ServerUrl.GetMD5HashFromFile("abc"));
+        Assert.Equal("900150983cd24fb0d6963f7d28e17f72", ServerUrl.GetMD5Hash("abc"));
         Assert.Equal(1000000000, ServerUrl.ConvertDateTimeInt(new DateTime(2001, 9, 9, 1, 46, 40, DateTimeKind.Utc).ToLocalTime()));
     }
 }
