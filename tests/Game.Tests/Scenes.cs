@@ -91,7 +91,7 @@ static partial class Scenes
     }
 
     // A reward card as the lucky draw and the fight's result panel hold it.
-    public static CardUI Card(GameObject parent, string name)
+    static CardUI Card(GameObject parent, string name)
     {
         CardUI card = MenuPart<CardUI>(parent, name);
         GameObject c = card.gameObject;
