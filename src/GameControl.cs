@@ -819,7 +819,6 @@ public class GameControl : MonoBehaviour  {
 					// frames.
 					if(this.gametime+2f>=this.TimeToInit[d]){
 						getinit=d;
-						this.TimeToInit.RemoveAt(d);
 						break;
 					}
 				}
@@ -827,6 +826,7 @@ public class GameControl : MonoBehaviour  {
 					if(haveInitWarning){
 						this.warningTime=this.TimeToInit[getinit]+this.monsterposList[getinit]*0.5f;
 					}
+					this.TimeToInit.RemoveAt(getinit);
 					string ball="random";
 					foreach(KeyValuePair<int,string> kv in this.balloonassigns){
 						if(kv.Key<this.initNumBefore){
@@ -1392,7 +1392,6 @@ public class GameControl : MonoBehaviour  {
 				for(int d=0;d<this.TimeToInit.Count;d++){
 					if(this.gametime>=this.TimeToInit[d]){
 						getinit=d;
-						this.TimeToInit.RemoveAt(d);
 						break;
 					}
 				}
@@ -1400,6 +1399,7 @@ public class GameControl : MonoBehaviour  {
 					if(haveInitWarning){
 						this.warningTime=this.TimeToInit[getinit]+this.monsterposList[getinit]*0.5f;
 					}
+					this.TimeToInit.RemoveAt(getinit);
 					string ball="random";
 					foreach(KeyValuePair<int,string> kv in this.balloonassigns){
 						if(kv.Key<this.initNumBefore){

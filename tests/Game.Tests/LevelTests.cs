@@ -56,6 +56,21 @@ public class LevelTests
     }
 
     [Fact]
+    public void AWarningOnTheLastSpawnStillLetsItWalkIn()
+    {
+        NewProcess.Start();
+        Scenes.LevelPrefabs("monster_wolf01");
+        Global.CheckInfo();
+        int i = Global.foodielocation.levels.FindIndex(l => l.id == 1);
+        levelInfo level = Global.foodielocation.levels[i];
+        level.warning = "4"; // a warning N marks the spawn before monster N: here the third and last
+        Global.foodielocation.levels[i] = level;
+        Play(GameMode.NORMAL, 1);
+        Engine.Frames(600);
+        Assert.Equal(3, GameControl.monsters.Count);
+    }
+
+    [Fact]
     public void LocalFightLoadsItsPvpRowAndSpawnsMonsters()
     {
         NewProcess.Start();
