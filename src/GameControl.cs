@@ -455,7 +455,7 @@ public class GameControl : MonoBehaviour  {
 			infos=infinitelevelinfo.timeenergy.Split(new char[]{'@'});
 			for(int d=0;d<infos.Length;d++){
 				string[] info2=infos[d].Split(new char[]{'*'});
-				timeenergy.Add(float.Parse(info2[0]),Global.foodielocation.getflyitem(int.Parse(info2[1])));
+				timeenergy[float.Parse(info2[0])]=Global.foodielocation.getflyitem(int.Parse(info2[1]));
 			}
 		}
 		if(infinitelevelinfo.itemrandom!="null"){
@@ -579,7 +579,7 @@ public class GameControl : MonoBehaviour  {
 			infos=infinitelevelinfo.timeenergy.Split(new char[]{'@'});
 			for(int d=0;d<infos.Length;d++){
 				string[] info2=infos[d].Split(new char[]{'*'});
-				timeenergy.Add(float.Parse(info2[0]),Global.foodielocation.getflyitem(int.Parse(info2[1])));
+				timeenergy[float.Parse(info2[0])]=Global.foodielocation.getflyitem(int.Parse(info2[1]));
 			}
 		}
 		if(infinitelevelinfo.itemrandom!="null"){
@@ -597,7 +597,7 @@ public class GameControl : MonoBehaviour  {
 			infos=infinitelevelinfo.monsterenergy.Split(new char[]{'@'});
 			for(int d=0;d<infos.Length;d++){
 				string[] info2=infos[d].Split(new char[]{'*'});
-				monsterenergy.Add(int.Parse(info2[0]),Global.foodielocation.getflyitem(int.Parse(info2[1])).name);
+				monsterenergy[int.Parse(info2[0])]=Global.foodielocation.getflyitem(int.Parse(info2[1])).name;
 			}
 		}
 		infos=this.infinitelevelinfo.group.Split(new char[]{','});

@@ -104,6 +104,14 @@ public class LevelTests
         NewProcess.Forget();
         Global.CheckInfo();
         Assert.Equal(gc.totalPoint, Global.savedata.getchallengedata(1).score);
+
+        // Waves that end before their timed drop is due: on from the block of 1 or of 6 (a drop at 20 s) to 10 (a drop at 20 s).
+        NewProcess.Start();
+        Scenes.LevelPrefabs("monster_wolf01", "monster_wolf02");
+        gc = Play(GameMode.INFINITE, 1);
+        Engine.Frames(2);
+        for (int i = 0; i < 5 && GameManager.currentLevel != 10; i++) gc.UpdateinfiniteModeLevel();
+        Assert.Equal(5, GameManager.Sceneindex); // level 10's scene
     }
 
     [Fact]
