@@ -525,9 +525,8 @@ public class GameManager
 
     public static bool isKeyEnter()
     {
-        // Return is read as held, while the other confirm keys fire only on the frame they go
-        // down.
-        if (Input.GetKey(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)
+        // Each confirm key fires only on the frame it goes down.
+        if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)
             || Input.GetKeyDown(DPAD_CENTER) || Input.GetKeyDown(KeyCode.JoystickButton0)
             || Input.GetKeyDown(KeyCode.JoystickButton1))
         {

@@ -48,7 +48,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EscapeBacksOutOnceOnTheFrameItGoesDown()
+        public void BackAndConfirmKeysFireOnceOnTheFrameTheyGoDown()
         {
             Engine.Reset();
             ClickCounter back = new GameObject("back").AddComponent<ClickCounter>();
@@ -72,6 +72,12 @@ namespace Game.Tests
             Input.SetKey(KeyCode.Escape, true);
             Engine.Frame();
             Assert.Equal(2, back.clicks);
+
+            Input.SetKey(KeyCode.Return, true); // held, while a menu polls GameManager's confirm check
+            Engine.Frame();
+            Assert.True(GameManager.isKeyEnter());
+            Engine.Frame();
+            Assert.False(GameManager.isKeyEnter());
         }
     }
 }
