@@ -1190,8 +1190,8 @@ public class Savedata
 			return;
 		}
 		InputAchieveInfo("BALLOONCOUNT", "all", balloonNums.Count);
-		InputAchieveLocal("BALLOONCOUNT", "all", balloonNums.Count);
 	    InputMissionInfo("BALLOONCOUNT", "all", balloonNums.Count);
+		InputAchieveLocal("BALLOONCOUNT", "all", balloonNums.Count);
 		List<int> result = new List<int>();
 		foreach (int n in balloonNums)
 		{
@@ -1512,7 +1512,6 @@ public class Savedata
 			}
 			newcd.score = score;
 		}
-		InputInfiniteScoreLocal (id, score);
 		string str = string.Empty;
 		string str2 = string.Empty;
 		bool isInsert = false;
@@ -1523,14 +1522,15 @@ public class Savedata
 			str2 = "UPDATE " + str + " SET Score=" + newcd.score + " WHERE ID=" + id;
 			isInsert = false;
 		} else {
-			// A zero score in mode 3 with no existing row writes nothing to the database, but the
-			// list entry was already added above.
+			// A zero score in mode 3 with no existing row writes nothing, to the database or the
+			// list.
 			if (id == 3 && newcd.score == 0) {
 				return false;
 			}
 			str2 = "INSERT INTO " + str + "(ID,Score)VALUES(" + id + "," + newcd.score + ")";
 			isInsert = true;
 		}
+		InputInfiniteScoreLocal (id, score);
 		Global.db.Open(Global.saveData);
 		SQLiteQuery q = new SQLiteQuery(Global.db, str2);
 		q.Step();

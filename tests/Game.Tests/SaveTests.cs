@@ -113,6 +113,10 @@ public class SaveTests : IDisposable
         s.UseHeart();
         s.buyPet(3);
         s.usePet(3);
+        s.InputBalloonAhieve(new System.Collections.Generic.List<int> { 1, 1, 2 }); // the first balloons popped
+        GameManager.gamemode = GameMode.AIFLGHT;
+        s.InputInfiniteScore(1, -20); // a first AI fight ends below zero
+        s.InputInfiniteScore(1, 40);
 
         NewProcess.Load();
         s = Global.savedata;
@@ -127,6 +131,8 @@ public class SaveTests : IDisposable
         Assert.Equal(3, s.account.pet);
         Assert.Equal(1, s.getPet(3).critlevel);
         Assert.Equal(2, s.getAchieveProgress("UNLOCKWEAPON", "1"));
+        Assert.Equal(3, s.getDailyProgress("BALLOONCOUNT", "all"));
+        Assert.Equal(40, s.getchallengedata(3).score);
     }
 
     [Fact]
