@@ -105,7 +105,8 @@ public class LevelTests
         Global.CheckInfo();
         Assert.Equal(gc.totalPoint, Global.savedata.getchallengedata(1).score);
 
-        // Waves that end before their timed drop is due: on from the block of 1 or of 6 (a drop at 20 s) to 10 (a drop at 20 s).
+        // Waves that end before their timed drop is due: on from the block of 1 or of 6 (a drop at
+        // 20 s) to 10 (a drop at 20 s).
         NewProcess.Start();
         Scenes.LevelPrefabs("monster_wolf01", "monster_wolf02");
         gc = Play(GameMode.INFINITE, 1);
